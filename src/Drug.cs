@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class Drug : MonoBehaviour {
+
+	public Vector3 screenPoint;
+	public Vector3 offset;
+	public GameObject Test_01;
+	public GameObject Test_02;
+	private float currnet_x;
+	private float currnet_y;
+	private float currnet_z;
+	
+	void OnMouseDown () {
+        screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        offset = gameObject.transform.position;
+    }
+	
+	void OnMouseUp () {
+		TweenPosition tp = Test_01.GetComponent<TweenPosition>();
+		TweenPosition tp2 = Test_02.GetComponent<TweenPosition>();
+		// On release, both tweens restart from the last drag position, so they play back from
+		// where the drag stopped.
+		tp.from = new Vector3(currnet_x,currnet_y,currnet_z);
+		tp2.from = new Vector3(currnet_x,currnet_y,currnet_z);
+		tp.ResetToBeginning();
+		tp2.ResetToBeginning();
+		tp.enabled = true;
+		tp2.enabled = true;
+
+	}
+	
+	 void OnMouseDrag(){
+
+        Vector3 curPose = new Vector3(Input.mousePosition.x,Input.mousePosition.y, screenPoint.z);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curPose) + offset;
+
+
+		// World position is mapped to local units by scaling ×10 and shifting by (64, 96). For
+		// example, x=6.4 maps to 0.
+		currnet_x = curPosition.x*10-64;
+		currnet_y = curPosition.y*10-96;
+		currnet_z = curPosition.z;
+		// Both targets only move while inside ±50 horizontally and ±35 vertically. Outside that
+		// box the last valid position is kept.
+		if(currnet_x < 50 && currnet_x > -50 && currnet_y < 35 && currnet_y > -35){
+
+			Test_01.transform.localPosition = new Vector3(currnet_x,currnet_y,currnet_z);
+			Test_02.transform.localPosition = new Vector3(currnet_x,currnet_y,currnet_z);
+		}
+  
+	}
+}
