@@ -43,6 +43,8 @@ namespace UnityEngine
 			Assets.Clear();
 			Touches.Clear();
 			PlayerPrefs.Load();
+			AudioController.Reset();
+			GameServer.Reset();
 			MouseHeld = wasHeld = false;
 			pressed = null;
 			Acceleration = Vector3.zero;
@@ -72,6 +74,7 @@ namespace UnityEngine
 				List<MonoBehaviour> list = toAwake;
 				toAwake = null;
 				foreach (MonoBehaviour mb in list) Wake(mb);
+				DestroyDue();
 			}
 		}
 
@@ -152,14 +155,20 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
-			foreach (var d in doomed.ToArray())
-				if (d.at <= time + 0.0001f && doomed.Remove(d)) DestroyNow(d.obj);
+			DestroyDue();
 			if (pendingScene != null)
 			{
 				string name = pendingScene;
 				pendingScene = null;
 				LoadScene(name);
 			}
+		}
+
+		// Objects destroyed in the Awake of a scene load are gone before the scene's first frame.
+		static void DestroyDue()
+		{
+			foreach (var d in doomed.ToArray())
+				if (d.at <= time + 0.0001f && doomed.Remove(d)) DestroyNow(d.obj);
 		}
 
 		internal static void DestroyAfter(Object obj, float t)
