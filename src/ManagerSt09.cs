@@ -129,7 +129,7 @@ public class ManagerSt09 : GameManager
             case "Up_Memo_02":
                 if (memo_flg01 && memo_flg02 && memo_flg03)
                 {
-                    if (Item.item_state.Contains("Item1") || Item.item_state.Contains("Item1"))
+                    if (Item.item_state.Contains("Item1") || Item.item_state.Contains("Item3"))
                     {
                         Item.UseItemViewDisable(1);
                         Item.UseItemViewDisable(2);
@@ -150,7 +150,7 @@ public class ManagerSt09 : GameManager
             case "Up_Memo_03":
                 if (memo_flg01 && memo_flg02 && memo_flg03)
                 {
-                    if (Item.item_state.Contains("Item1") || Item.item_state.Contains("Item3"))
+                    if (Item.item_state.Contains("Item1") || Item.item_state.Contains("Item2"))
                     {
                         Item.UseItemViewDisable(1);
                         Item.UseItemViewDisable(2);
