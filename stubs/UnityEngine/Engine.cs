@@ -298,7 +298,12 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { withArg ? arg : Type.Missing };
 			object result;
 			try { result = m.Invoke(mb, args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e)
+			{
+				// As in Unity, a script's exception is logged and the frame goes on.
+				Debug.LogError("Exception: " + e.InnerException);
+				return true;
+			}
 			if (result is IEnumerator routine) StartRoutine(mb, routine, null);
 			return true;
 		}
@@ -314,7 +319,12 @@ namespace UnityEngine
 		static void Resume(Coroutine c)
 		{
 			try { c.Step(); }
-			finally { if (c.done) routines.Remove(c); }
+			catch (Exception e)
+			{
+				Debug.LogError("Exception: " + e);
+				c.done = true;
+			}
+			if (c.done) routines.Remove(c);
 		}
 
 		internal static void StopRoutines(MonoBehaviour owner, Predicate<Coroutine> which)
