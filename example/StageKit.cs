@@ -236,7 +236,8 @@ public class StageKit
 		GameObject moveBase = Make("MoveBase", bottom, bottom.transform.position);
 		UISprite menuBtn = UI<UISprite>("MenuButton", top);
 		menuBtn.gameObject.AddComponent<BoxCollider2D>();
-		UISprite[] move = { UI<UISprite>("MoveLeft", moveBase), UI<UISprite>("MoveRight", moveBase) };
+		// The move buttons wait hidden, as the scene leaves them, until the stage frees them.
+		UISprite[] move = { UI<UISprite>("MoveLeft", moveBase, false), UI<UISprite>("MoveRight", moveBase, false) };
 		GameObject frame = UI<UISprite>("SerifuFrame", null, false).gameObject;
 		UILabel label = UI<UILabel>("SerifuLabel", frame);
 		InterfaceManager.Tool tool = new InterfaceManager.Tool
