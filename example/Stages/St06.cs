@@ -8,6 +8,7 @@ static class St06
 	static void Build()
 	{
 		StageKit<ManagerSt06> k = new StageKit<ManagerSt06>();
+		k.Collectible("Collection_06");
 		ManagerSt06 gm = k.GM;
 		k.Pickup(1, "st06_item_towel", k.Find("Bg01_Rack_01_Open"));
 

@@ -8,6 +8,7 @@ static class St07
 	static void Build()
 	{
 		StageKit<ManagerSt07> k = new StageKit<ManagerSt07>();
+		k.Collectible("Collection_07");
 		ManagerSt07 gm = k.GM;
 		k.Pickup(1, "st07_item_stick");
 		gm.stick_dummy = k.Room("St07_Stick_Dummy", null, true, false);

@@ -8,6 +8,7 @@ static class St08
 	static void Build()
 	{
 		StageKit<ManagerSt08> k = new StageKit<ManagerSt08>();
+		k.Collectible("Collection_08");
 		ManagerSt08 gm = k.GM;
 		k.Pickup(1, "st08_item_memo");
 		k.Pickup(2, "st08_item_pen", k.Find("Bg01_Rack_02_Open"));

@@ -8,6 +8,7 @@ static class St09
 	static void Build()
 	{
 		StageKit<ManagerSt09> k = new StageKit<ManagerSt09>();
+		k.Collectible("Collection_09");
 		ManagerSt09 gm = k.GM;
 		for (int i = 1; i <= 3; i++)
 		{

@@ -8,6 +8,7 @@ static class St10
 	static void Build()
 	{
 		StageKit<ManagerSt10> k = new StageKit<ManagerSt10>();
+		k.Collectible("Collection_10");
 		ManagerSt10 gm = k.GM;
 
 		// The dial box and its close-up: Input_01..03 turn, Btn_Ok checks.

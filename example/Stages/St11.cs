@@ -8,6 +8,7 @@ static class St11
 	static void Build()
 	{
 		StageKit<ManagerSt11> k = new StageKit<ManagerSt11>();
+		k.Collectible("Collection_11");
 		ManagerSt11 gm = k.GM;
 
 		// The cell board and its close-up: Input_01..07 toggle, Btn_Ok checks.

@@ -9,6 +9,7 @@ static class St12
 	static void Build()
 	{
 		StageKit<ManagerSt12> k = new StageKit<ManagerSt12>();
+		k.Collectible("Collection_12");
 		ManagerSt12 gm = k.GM;
 
 		// The button box and its close-up: Input_01 and Input_02, checked on the sixth press.
