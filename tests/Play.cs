@@ -1,11 +1,14 @@
 // Plays typed commands through the host as a player would; shared by the stage tests.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public static class Play
 {
 	public static GameObject Obj(string name) { return StageKit.Built.FindLast(g => g && g.name == name); }
+
+	public static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
 
 	public static string Status(List<string> output) { return output[output.Count - 1]; }
 

@@ -1,12 +1,9 @@
 // Stages 6-9 played through the host from their start, as typed commands.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Stages06_09Tests
 {
-	static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
 	[Fact]
 	public void St06_LetterCodeOpensTheBg05Door()
 	{
@@ -14,8 +11,8 @@ public class Stages06_09Tests
 		// 1-0-0-0 is wrong: the lock stays open on screen and the door stays shut.
 		Assert.Contains("up St06_Input", Play.Status(Play.Run(h, "tap St06_Input", "tap Input_01", "tap Btn_Ok", "wait 0.1")));
 		Assert.False(Play.Obj("Bg05_Door").GetComponent<Collider>().enabled);
-		Play.Run(h, Taps("Input_03", 4));
-		Play.Run(h, Taps("Input_04", 2));
+		Play.Run(h, Play.Taps("Input_03", 4));
+		Play.Run(h, Play.Taps("Input_04", 2));
 		Play.Run(h, "tap Btn_Ok", "wait 0.1", "press PreLeftMove", "press PreLeftMove", "press PreLeftMove");
 		Play.Run(h, "tap Bg05_Door", "wait 1");
 		Play.Cleared(h, 6);
@@ -39,7 +36,7 @@ public class Stages06_09Tests
 	{
 		Host h = Play.Stage("st08");
 		Play.Run(h, "tap St08_Input");
-		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Taps("Input_02", 6)));
+		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Play.Taps("Input_02", 6)));
 		Play.Run(h, "wait 2");
 		Play.Run(h, "tap Input_01", "tap Input_02", "tap Input_02", "tap Input_01", "tap Input_02", "tap Input_02");
 		Play.Run(h, "wait 0.1", "press PreLeftMove", "press PreLeftMove", "tap Bg06_Door", "wait 1");
@@ -51,11 +48,11 @@ public class Stages06_09Tests
 	{
 		Host h = Play.Stage("st09");
 		Play.Run(h, "tap St09_Input");
-		Play.Run(h, Taps("Input_01", 8));
+		Play.Run(h, Play.Taps("Input_01", 8));
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, "tap Btn_Ok", "wait 0.1"));   // 8-0-0-0
-		Play.Run(h, Taps("Input_02", 6));
-		Play.Run(h, Taps("Input_03", 4));
-		Play.Run(h, Taps("Input_04", 3));
+		Play.Run(h, Play.Taps("Input_02", 6));
+		Play.Run(h, Play.Taps("Input_03", 4));
+		Play.Run(h, Play.Taps("Input_04", 3));
 		Play.Run(h, "tap Btn_Ok", "wait 0.1", "tap Bg01_Rack_02", "tap Item4");
 		Play.Read(h);
 		Play.Run(h, "press Push1", "tap St09_KeyHole");

@@ -1,12 +1,9 @@
 // Stages 16-19 played through the host from their start, as typed commands.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Stages16_19Tests
 {
-	static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
 	[Fact]
 	public void St16_DollLensAndTheToyForTheChild()
 	{
@@ -19,7 +16,7 @@ public class Stages16_19Tests
 		Assert.DoesNotContain("up St16_Grass", Play.Status(Play.Run(h, "press Push1", "tap St16_Dummy_Grass")));
 		Play.Read(h);
 		Play.Run(h, "tap St16_Doll");
-		Play.Run(h, Taps("Up_Head", 15));
+		Play.Run(h, Play.Taps("Up_Head", 15));
 		Play.Run(h, "tap Up_Doll");   // the screwdriver is still selected
 		Play.Read(h);
 		Play.Run(h, "press Push1", "tap St16_Dummy_Grass", "tap Item5");
@@ -53,7 +50,7 @@ public class Stages16_19Tests
 	{
 		Host h = Play.Stage("st18");
 		Play.Run(h, "tap St18_Input");
-		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Taps("Input_01", 7)));
+		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Play.Taps("Input_01", 7)));
 		Play.Run(h, "wait 2");   // the keys stay red and locked for 2 s
 		Play.Run(h, "tap Input_02", "tap Input_01", "tap Input_04", "tap Input_03", "tap Input_01", "tap Input_05", "tap Input_01");
 		Play.Run(h, "wait 0.1", "press PreRightMove", "tap Bg02_Rack_03_Slide", "wait 1.5");
@@ -67,8 +64,8 @@ public class Stages16_19Tests
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, "tap St19_Input", "tap Btn_Ok", "wait 0.1"));   // 0-0-0
 		Assert.False(Play.Obj("Bg04_Door").GetComponent<Collider>().enabled);
 		Play.Run(h, "tap Input_01");
-		Play.Run(h, Taps("Input_02", 3));
-		Play.Run(h, Taps("Input_03", 4));
+		Play.Run(h, Play.Taps("Input_02", 3));
+		Play.Run(h, Play.Taps("Input_03", 4));
 		Play.Run(h, "tap Btn_Ok", "wait 0.1", "press PreRightMove", "press PreRightMove", "press PreRightMove");
 		Play.Run(h, "tap Bg04_Door", "wait 1");
 		Play.Cleared(h, 19);

@@ -1,12 +1,9 @@
 // Stages 20-22 played through the host from their start, as typed commands.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Stages20_22Tests
 {
-	static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
 	[Fact]
 	public void St20_BatteryDialAndBulbLightTheRoom()
 	{
@@ -19,8 +16,8 @@ public class Stages20_22Tests
 		Assert.Contains("up St20_Input", Play.Status(Play.Run(h, "wait 0.1")));
 		Assert.False(Play.Obj("Bg02_Rack_01_01").GetComponent<Collider>().enabled);
 		Play.Run(h, "tap Input_01");
-		Play.Run(h, Taps("Input_02", 6));
-		Play.Run(h, Taps("Input_03", 4));
+		Play.Run(h, Play.Taps("Input_02", 6));
+		Play.Run(h, Play.Taps("Input_03", 4));
 		Play.Run(h, "tap Btn_Ok", "wait 0.1", "press PreRightMove", "tap Bg02_Rack_01_01", "tap Item2");
 		Play.Read(h);
 		Play.Run(h, "press Push1", "tap St20_Child", "wait 1.5");
@@ -51,9 +48,9 @@ public class Stages20_22Tests
 		Play.Read(h);
 		Play.Run(h, "tap St22_Input");
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, "tap Btn_Ok", "wait 0.1"));   // 0-0-0
-		Play.Run(h, Taps("Input_01", 3));
-		Play.Run(h, Taps("Input_02", 4));
-		Play.Run(h, Taps("Input_03", 5));
+		Play.Run(h, Play.Taps("Input_01", 3));
+		Play.Run(h, Play.Taps("Input_02", 4));
+		Play.Run(h, Play.Taps("Input_03", 5));
 		Play.Run(h, "tap Btn_Ok", "wait 0.1", "press PreLeftMove", "press PreLeftMove", "tap Bg06_Rack", "tap Item1");
 		Play.Read(h);
 		Play.Run(h, "press Push2", "tap St22_Hole");

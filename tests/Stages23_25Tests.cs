@@ -1,12 +1,9 @@
 // Stages 23-25 played through the host from their start to the saved clear (st25 on to each ending).
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Stages23_25Tests
 {
-	static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
 	[Fact]
 	public void St23_TheKanaDialOpensTheBoxAndItsItemGoesToTheChild()
 	{
@@ -16,7 +13,7 @@ public class Stages23_25Tests
 		Play.Run(h, "tap St23_Box", "tap Up_Box_01");
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, "tap Btn_Ok", "wait 0.2"));
 		Assert.False(Play.Obj("Item2").activeSelf);
-		Play.Run(h, [.. Taps("Input_02", 7), .. Taps("Input_03", 6), "tap Btn_Ok", "wait 0.2"]);
+		Play.Run(h, [.. Play.Taps("Input_02", 7), .. Play.Taps("Input_03", 6), "tap Btn_Ok", "wait 0.2"]);
 		Assert.True(Play.Obj("Item2").activeSelf);
 		Play.Run(h, "tap Item2");
 		Play.Read(h);
@@ -37,7 +34,7 @@ public class Stages23_25Tests
 		Play.Run(h, "tap St24_Input");
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, "tap Btn_Ok", "wait 0.2"));
 		Assert.False(Play.Obj("Bg02_Rack_03_Slide").GetComponent<Collider>().enabled);
-		Play.Run(h, [.. Taps("Input_01", 8), .. Taps("Input_02", 2), .. Taps("Input_03", 5), .. Taps("Input_04", 6), "tap Btn_Ok", "wait 0.2"]);
+		Play.Run(h, [.. Play.Taps("Input_01", 8), .. Play.Taps("Input_02", 2), .. Play.Taps("Input_03", 5), .. Play.Taps("Input_04", 6), "tap Btn_Ok", "wait 0.2"]);
 		Play.Run(h, "press PreRightMove", "tap Bg02_Rack_03_Slide", "wait 2");
 		Play.Read(h);
 		Play.Run(h, "tap St24_Pass", "press ManagerSt24.OnChange ワフク", "tap Pass_Ok");

@@ -5,20 +5,6 @@ using UnityEngine;
 
 static class St14
 {
-	// What the clip does in a scene: once the manager plays it, the things it reveals show.
-	class Clip : MonoBehaviour
-	{
-		public string clip;
-		public GameObject shows;
-
-		void Update()
-		{
-			if (GetComponent<Animation>().playing != clip) return;
-			shows.SetActive(true);
-			enabled = false;
-		}
-	}
-
 	[Scene("st14")]
 	static void Build()
 	{
