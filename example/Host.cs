@@ -25,8 +25,6 @@ public class Host
 	{
 		Engine.PrefsFile = prefsFile;
 		Engine.Reset();
-		AudioController.Reset();
-		GameServer.Reset();
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.Log = log.Add;
 	}
@@ -112,7 +110,7 @@ public class Host
 		int dot = spec.LastIndexOf('.');
 		string type = dot > 0 ? spec.Substring(0, dot) : null, name = spec.Substring(dot + 1);
 		Type[] types = behaviours.Where(t => (type == null || t.Name == type) && t.GetMethods().Any(m => m.Name == name)).ToArray();
-		foreach (GameObject go in StageKit.Built.ToArray())
+		foreach (GameObject go in Engine.Objects.ToArray())
 		{
 			if (!go || !go.activeInHierarchy) continue;
 			foreach (Type t in types)
@@ -143,7 +141,7 @@ public class Host
 	// The active scene object of that name; for taps one on screen, with an enabled collider, frontmost.
 	static GameObject Target(string name, bool onScreen)
 	{
-		List<GameObject> all = StageKit.Built.Where(g => g && g.activeInHierarchy && g.name == name).ToList();
+		List<GameObject> all = Engine.Objects.Where(g => g.activeInHierarchy && g.name == name).ToList();
 		if (all.Count == 0 && GameObject.Find(name) is GameObject found) all.Add(found);
 		if (all.Count == 0) throw new CommandError("no active object " + name);
 		if (!onScreen) return all[0];

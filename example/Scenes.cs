@@ -31,7 +31,6 @@ public static class Scenes
 
 	public static void Build(string name)
 	{
-		StageKit.Built.Clear();
 		if (Builders.TryGetValue(name, out MethodInfo m))
 		{
 			try { m.Invoke(null, null); }

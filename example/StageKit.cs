@@ -5,13 +5,11 @@
 // and come to the centre when shown, the blocker is at z -5. The UI lives at x 1000 (no 3D colliders).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class StageKit
 {
-	// This scene's objects in build order (the host looks for tap and press targets here).
-	public static readonly List<GameObject> Built = new List<GameObject>();
-
 	public readonly string Scene;
 	public readonly int StageNum;             // -1 outside the stages
 	public readonly GameManager Game;
@@ -170,7 +168,6 @@ public class StageKit
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.position = position;
 		if (!active) go.SetActive(false);
-		Built.Add(go);
 		return go;
 	}
 
@@ -191,8 +188,8 @@ public class StageKit
 		return tw;
 	}
 
-	// The object of that name built in this scene (active or not), the latest if several.
-	public GameObject Find(string name) { return Built.FindLast(g => g && g.name == name); }
+	// The object of that name in the scene (active or not), the latest if several.
+	public GameObject Find(string name) { return Engine.Objects.LastOrDefault(g => g.name == name); }
 
 	// Sets a field on the controller (private, protected and inside structs too): Set("com.ec_lock"...)
 	public void Set(string path, object value) { Wire.Set(Game, path, value); }

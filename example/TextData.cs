@@ -21,8 +21,6 @@ public static class TextData
 		}
 	}
 
-	public static bool Exists(string asset) { return File.Exists(Path.Combine(Folder, asset + ".tsv")); }
-
 	// An empty asset when there is no file.
 	public static TextSetting Load(string asset)
 	{

@@ -115,8 +115,8 @@ public class UISprite : UIWidget
 			Sprite sprite = asset as Sprite;
 			if (sprite != null)
 			{
-				data.width = (int)sprite.rect.width;
-				data.height = (int)sprite.rect.height;
+				data.width = (int)sprite.width;
+				data.height = (int)sprite.height;
 			}
 		}
 		return data;

@@ -32,8 +32,8 @@ public class tk2dSprite : MonoBehaviour
 		if (sprite == null && spriteName != null && Engine.Assets.TryGetValue(spriteName, out asset)) sprite = asset as Sprite;
 		if (sprite != null)
 		{
-			w = sprite.rect.width;
-			h = sprite.rect.height;
+			w = sprite.width;
+			h = sprite.height;
 		}
 		return new Bounds(Vector3.zero, new Vector3(w / 100f * scale.x, h / 100f * scale.y, 0f));
 	}

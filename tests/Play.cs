@@ -6,7 +6,7 @@ using Xunit;
 
 public static class Play
 {
-	public static GameObject Obj(string name) { return StageKit.Built.FindLast(g => g && g.name == name); }
+	public static GameObject Obj(string name) { return Engine.Objects.LastOrDefault(g => g.name == name); }
 
 	public static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
 

@@ -5,8 +5,7 @@ using Xunit;
 
 public class SceneJobsTests
 {
-	static GameObject Obj(string name) { return StageKit.Built.FindLast(g => g && g.name == name); }
-	static Color Tint(string name) { return Obj(name).GetComponent<UIWidget>().color; }
+	static Color Tint(string name) { return Play.Obj(name).GetComponent<UIWidget>().color; }
 	static string Status(List<string> output) { return output[output.Count - 1]; }
 
 	static Host Saved(params int[] cleared)
@@ -26,12 +25,12 @@ public class SceneJobsTests
 		Assert.NotEqual(Color.white, Tint("Chara_04"));
 		Assert.Equal(Color.white, Tint("Piece_02"));
 		Assert.NotEqual(Color.white, Tint("Piece_01"));
-		Assert.True(Obj("Notice").activeSelf);
+		Assert.True(Play.Obj("Notice").activeSelf);
 		h.Run("press PreClose");
-		Assert.False(Obj("Notice").activeSelf);
+		Assert.False(Play.Obj("Notice").activeSelf);
 		Assert.Contains("[ad] escape banner hide", h.Run("press PreCollection"));
 		h.Run("press Collection_Next");
-		Assert.True(Obj("Page_02").activeInHierarchy && !Obj("Page_01").activeSelf);
+		Assert.True(Play.Obj("Page_02").activeInHierarchy && !Play.Obj("Page_01").activeSelf);
 		Assert.Contains("[ad] escape banner show", h.Run("press Collection_Home"));
 		h.Run("press Title_Start");
 		Assert.StartsWith("= Opening", Status(h.Run("wait 2.5")));
@@ -61,8 +60,8 @@ public class SceneJobsTests
 		Assert.StartsWith("= StageSelect", Status(h.Run("wait 2.5")));
 		for (int n = 1; n <= 5; n++)
 		{
-			Assert.Equal(n <= 4, Obj("Select_Btn_0" + n).activeSelf);
-			Assert.Equal(n <= 3, Obj("Select_Clear_0" + n).GetComponent<UISprite>().enabled);
+			Assert.Equal(n <= 4, Play.Obj("Select_Btn_0" + n).activeSelf);
+			Assert.Equal(n <= 3, Play.Obj("Select_Clear_0" + n).GetComponent<UISprite>().enabled);
 		}
 		Assert.StartsWith("? no active object", h.Run("press PreStageSelect Select_Btn_05")[0]);
 		h.Run("press PreStageSelect Select_Btn_04");
@@ -76,9 +75,9 @@ public class SceneJobsTests
 		h.Start("Ending_01");
 		h.Run("wait 1");
 		for (int i = 0; i < 5; i++) h.Run("press OpeningGimmic");
-		Assert.False(Obj("Ending_Buttons").activeSelf);
+		Assert.False(Play.Obj("Ending_Buttons").activeSelf);
 		h.Run("press OpeningGimmic");
-		Assert.True(Obj("Ending_Buttons").activeSelf);
+		Assert.True(Play.Obj("Ending_Buttons").activeSelf);
 
 		h = new Host();
 		h.Start("Ending_02");
@@ -86,8 +85,8 @@ public class SceneJobsTests
 		for (int i = 0; i < 5; i++) h.Run("press OpeningGimmic");
 		Assert.Contains("[music] ending", h.Run("wait 1"));
 		for (int i = 0; i < 10; i++) h.Run("press OpeningGimmic");
-		Assert.False(Obj("Ending_Buttons_01").activeSelf);
+		Assert.False(Play.Obj("Ending_Buttons_01").activeSelf);
 		h.Run("press OpeningGimmic");
-		Assert.True(Obj("Ending_Buttons_01").activeSelf && Obj("Ending_Buttons_03").activeSelf);
+		Assert.True(Play.Obj("Ending_Buttons_01").activeSelf && Play.Obj("Ending_Buttons_03").activeSelf);
 	}
 }

@@ -23,6 +23,8 @@ namespace UnityEngine
 		public static string SceneName = "";
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		// The scene's objects (and those kept across loads), active or not, in creation order.
+		public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly List<(MonoBehaviour who, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();

@@ -12,13 +12,6 @@ namespace UnityEngine
 	{
 		public readonly float width, height;
 		public Sprite(string name, float width = 100, float height = 100) { this.name = name; this.width = width; this.height = height; }
-		public Rect rect { get { return new Rect(0, 0, width, height); } }
-	}
-
-	public struct Rect
-	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
 	public class Renderer : Behaviour
