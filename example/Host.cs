@@ -104,11 +104,14 @@ public class Host
 		if (phase == TouchPhase.Ended) Engine.Touches.Clear();
 	}
 
-	// A UI button: calls the public METHOD on the first active scene component that has it.
+	// A finger on a UI button: calls the public METHOD on the first active scene component that has
+	// it, if a button built for METHOD is shown (a method no button calls is pressed as it is).
 	void Press(string spec, string arg)
 	{
 		int dot = spec.LastIndexOf('.');
 		string type = dot > 0 ? spec.Substring(0, dot) : null, name = spec.Substring(dot + 1);
+		HostButton[] buttons = Engine.Objects.Where(g => g).Select(g => g.GetComponent<HostButton>()).Where(b => b != null && b.method == name).ToArray();
+		if (buttons.Length > 0 && !buttons.Any(b => b.Shown)) throw new CommandError("no " + name + " button is shown");
 		Type[] types = behaviours.Where(t => (type == null || t.Name == type) && t.GetMethods().Any(m => m.Name == name)).ToArray();
 		foreach (GameObject go in Engine.Objects.ToArray())
 		{
@@ -193,6 +196,22 @@ public class Host
 			if (((GameObject)Wire.Get(gm.Interface, panel + ".obj")).activeInHierarchy) s += " | " + panel;
 		if (gm.Interface.tk2d_collider.GetComponent<Collider>().enabled) s += " | blocked";
 		return s;
+	}
+}
+
+// A UI button as the scene wires it: a tap on it calls `method` (press METHOD). It takes the tap
+// only while active in the hierarchy, its widget enabled and its collider, if any, on.
+public class HostButton : MonoBehaviour
+{
+	public string method;
+
+	public bool Shown
+	{
+		get
+		{
+			return gameObject.activeInHierarchy && (GetComponent<UIWidget>() is not UIWidget w || w.enabled)
+				&& (GetComponent<Collider2D>() is not Collider2D c || c.enabled);
+		}
 	}
 }
 

@@ -178,6 +178,14 @@ public class StageKit
 		return Make(name, p, p.transform.position, active).AddComponent<T>();
 	}
 
+	// A UI button: a UISprite that calls `method` when pressed (HostButton; "press METHOD" needs it shown).
+	public UISprite Button(string name, string method, GameObject parent = null, bool active = true)
+	{
+		UISprite button = UI<UISprite>(name, parent, active);
+		button.gameObject.AddComponent<HostButton>().method = method;
+		return button;
+	}
+
 	// A disabled tween on a widget W named `name` (alpha 0 at first for TweenAlpha).
 	public TW Tween<TW, W>(string name, GameObject parent = null, bool active = true) where TW : UITweener where W : UIWidget
 	{
@@ -231,10 +239,10 @@ public class StageKit
 		GameObject top = Make("TopToolbar", UIRoot, UIRoot.transform.position);
 		GameObject bottom = Make("BottomToolbar", UIRoot, UIRoot.transform.position);
 		GameObject moveBase = Make("MoveBase", bottom, bottom.transform.position);
-		UISprite menuBtn = UI<UISprite>("MenuButton", top);
+		UISprite menuBtn = Button("MenuButton", "PreMenuOpen", top);
 		menuBtn.gameObject.AddComponent<BoxCollider2D>();
 		// The move buttons wait hidden, as the scene leaves them, until the stage frees them.
-		UISprite[] move = { UI<UISprite>("MoveLeft", moveBase, false), UI<UISprite>("MoveRight", moveBase, false) };
+		UISprite[] move = { Button("MoveLeft", "PreLeftMove", moveBase, false), Button("MoveRight", "PreRightMove", moveBase, false) };
 		GameObject frame = UI<UISprite>("SerifuFrame", null, false).gameObject;
 		UILabel label = UI<UILabel>("SerifuLabel", frame);
 		InterfaceManager.Tool tool = new InterfaceManager.Tool
@@ -242,27 +250,32 @@ public class StageKit
 			top = top, top_base = UI<UI2DSprite>("TopBase", top), menu = menuBtn,
 			bottom = bottom, bottom_base = UI<UI2DSprite>("BottomBase", bottom),
 			move_base = moveBase, move = move,
-			btn_tap = UI<UISprite>("BtnTap", null, false).gameObject,
-			upscreen_close = UI<UISprite>("UpscreenClose", null, false).gameObject,
+			btn_tap = Button("BtnTap", "PreTapBtn", null, false).gameObject,
+			upscreen_close = Button("UpscreenClose", "PreBackBtn", null, false).gameObject,
 			serifu_frame = frame, serifu_label = label,
 			location = UI<UISprite>("Location", top),
-			btn_in = UI<UISprite>("BtnIn", top), btn_out = UI<UISprite>("BtnOut", top)
+			btn_in = Button("BtnIn", "PreIn", top), btn_out = Button("BtnOut", "PreOut", top)
 		};
 		Interface.tool = tool;
 		Wire.Set(Serifu, "serifu_label", label);
 
 		GameObject menu = Make("MenuPanel", UIRoot, UIRoot.transform.position, false);
 		Set(Interface, "menu.obj", menu);
-		Set(Interface, "menu.close", UI<UISprite>("MenuClose", menu));
+		Set(Interface, "menu.close", Button("MenuClose", "PreMenuClose", menu));
+		foreach (string go in new[] { "GoRetry", "GoSelect", "GoHome", "PreHintOpen" }) Button("Menu" + go, go, menu);
 		Set(Interface, "menu.MenuStNum01_sprt", UI<UISprite>("MenuStNum01", menu));
 		Set(Interface, "menu.MenuStNum10_sprt", UI<UISprite>("MenuStNum10", menu));
 		GameObject joint = Make("Joint", UIRoot, UIRoot.transform.position, false);
 		Set(Interface, "joint.obj", joint);
+		foreach (string go in new[] { "GoNext", "GoRetry", "GoSelect", "GoHome" }) Button("Joint" + go, go, joint);
 		Set(Interface, "joint.JointStNum01_sprt", UI<UISprite>("JointStNum01", joint));
 		Set(Interface, "joint.JointStNum10_sprt", UI<UISprite>("JointStNum10", joint));
 		GameObject clear = Make("ClearScreen", UIRoot, UIRoot.transform.position, false);
-		GameObject clearBtn = UI<UISprite>("ClearButton", clear).gameObject;
-		clearBtn.AddComponent<TweenAlpha>().enabled = false;
+		GameObject clearBtn = Button("ClearButton", "GoClear", clear).gameObject;
+		// The button's fade ends in ClearSub, which lets it take taps.
+		TweenAlpha clearFade = clearBtn.AddComponent<TweenAlpha>();
+		clearFade.enabled = false;
+		EventDelegate.Add(clearFade.onFinished, Game.ClearSub);
 		clearBtn.AddComponent<BoxCollider2D>().enabled = false;
 		Interface.clear = new InterfaceManager.Clear { obj = clear, bg = UI<UI2DSprite>("ClearBg", clear).gameObject, btn = clearBtn };
 
@@ -271,7 +284,7 @@ public class StageKit
 		{
 			focus[i] = UI<UISprite>("UseItemBox" + (i + 1), bottom);
 			focus[i].spriteName = "tool_item_off";
-			slots[i] = UI<UISprite>("UseItem" + (i + 1), focus[i].gameObject);
+			slots[i] = Button("UseItem" + (i + 1), "Push" + (i + 1), focus[i].gameObject);
 			slots[i].gameObject.AddComponent<BoxCollider2D>();
 		}
 		Wire.Set(Item, "UseItemSprite", slots);
@@ -292,7 +305,9 @@ public class StageKit
 			Set(Chara, "boy." + side + "_body", UI<UI2DSprite>("Boy" + Side, obj));
 			Set(Chara, "girl." + side + "_body", UI<UI2DSprite>("Girl" + Side, obj));
 		}
-		Wire.Set(Hint, "frame", Make("HintFrame", UIRoot, UIRoot.transform.position));
+		GameObject hintFrame = Make("HintFrame", UIRoot, UIRoot.transform.position);
+		Button("HintClose", "PreHintClose", hintFrame);
+		Wire.Set(Hint, "frame", hintFrame);
 	}
 
 	// The base room: racks, drawers, closet, doors, TV and the things that only talk, placed in the

@@ -147,11 +147,12 @@ public class UILabel : UIWidget
 
 /// <summary>
 /// Plays from the start value to the end value over duration seconds, a step each frame once
-/// enabled, then disables itself.
+/// enabled, then disables itself and runs onFinished.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor;
 
@@ -164,7 +165,9 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mFactor = duration > 0f ? Math.Min(1f, mFactor + Time.deltaTime / duration) : 1f;
 		Sample(mFactor);
-		if (mFactor >= 1f) enabled = false;
+		if (mFactor < 1f) return;
+		enabled = false;
+		foreach (EventDelegate d in new List<EventDelegate>(onFinished)) d.Execute();
 	}
 
 	/// <summary>

@@ -41,7 +41,6 @@ public class SharedJobsTests
 	public void Job33_Items()
 	{
 		Host h = Stage("st21");
-		Read(h);
 		Run(h, "tap Item1");
 		Assert.Contains("items 1:st21_item_pin", Status(Read(h)));
 		Assert.Contains("(Item1_use)", Status(Run(h, "press Push1")));
@@ -97,9 +96,9 @@ public class SharedJobsTests
 		Assert.Contains("[ad] rectangle hide", output);
 		Assert.True(Obj("TopToolbar").activeSelf && Obj("BottomToolbar").activeSelf);
 		Assert.StartsWith("= st21 | wall Bg01 | blocked", Status(Run(h, "press PreMenuOpen", "press GoRetry", "wait 2.5")));
-		Assert.StartsWith("= StageSelect", Status(Run(h, "wait 3.5", "press GoSelect", "wait 2.5")));
+		Assert.StartsWith("= StageSelect", Status(Run(h, "wait 3.5", "press PreMenuOpen", "press GoSelect", "wait 2.5")));
 		h = Stage("st21");
-		Assert.StartsWith("= Title", Status(Run(h, "press GoHome", "wait 2.5")));
+		Assert.StartsWith("= Title", Status(Run(h, "press PreMenuOpen", "press GoHome", "wait 2.5")));
 	}
 
 	[Fact]
@@ -108,9 +107,9 @@ public class SharedJobsTests
 		Host h = new Host();
 		Assert.Contains("[webview] load http://127.0.0.1:8080/hint.php?os=android&stage=21&adenable=adon&answer=on", h.Start("st21"));
 		WebViewObject view = Object.FindObjectOfType<WebViewObject>();
-		Assert.Contains("[ad] rectangle hide", Run(h, "press PreHintOpen", "press HintWebView.Show"));
+		Assert.Contains("[ad] rectangle hide", Run(h, "press PreMenuOpen", "press PreHintOpen", "press HintWebView.Show"));
 		Assert.True(view.Visible);
-		Assert.Contains("[ad] rectangle show", Run(h, "press HintWebView.Hide", "press PreHintClose"));
+		Assert.Contains("[ad] rectangle show", Run(h, "press PreHintClose", "press HintWebView.Hide"));
 		Assert.False(view.Visible);
 	}
 
@@ -132,7 +131,7 @@ public class SharedJobsTests
 	{
 		Host h = Stage("st21");
 		PlayerPrefs.SetInt("MyScore", 24);
-		Run(h, "press StageClear");
+		Run(h, "press StageClear", "wait 1");
 		Assert.Contains("clearstage=21", GameServer.PostedLogs);
 		Assert.Contains("| clear", Status(Run(h, "press GoClear")));
 		Assert.Equal(21, PlayerPrefs.GetInt("StageNo"));

@@ -9,9 +9,16 @@ static class Front
 		StageKit<TitleManager> k = new StageKit<TitleManager>(false);
 		TitleManager gm = k.GM;
 		gm.actpackage = k.UI<UISprite>("Notice", null, false).gameObject.AddComponent<ActPackage>();
+		k.Button("NoticeClose", "PreClose", gm.actpackage.gameObject);
+		k.Button("StartButton", "Title_Start");
+		k.Button("SelectButton", "Title_Select");
+		k.Button("CollectionButton", "PreCollection");
 		gm.escape = k.UI<UISprite>("EscapeBanner").gameObject.AddComponent<AdEscapeBaner>();
 		GameObject book = k.Make("CollectionBook", k.UIRoot, k.UIRoot.transform.position, false);
 		GameObject[] pages = { k.Make("Page_01", book, book.transform.position, false), k.Make("Page_02", book, book.transform.position, false) };
+		k.Button("Btn_Next", "Collection_Next", pages[0]);
+		k.Button("Btn_Back", "Collection_Back", pages[1]);
+		k.Button("Btn_Home", "Collection_Home", book);
 		UI2DSprite[] chara = new UI2DSprite[25], piece = new UI2DSprite[25];
 		for (int i = 0; i < 25; i++)
 		{
@@ -32,7 +39,7 @@ static class Front
 		for (int i = 0; i < 25; i++)
 		{
 			string n = (i + 1).ToString("00");
-			btn[i] = k.UI<UISprite>("Select_Btn_" + n, list, false).gameObject;
+			btn[i] = k.Button("Select_Btn_" + n, "PreStageSelect", list, false).gameObject;
 			active[i] = k.UI<UISprite>("Select_Active_" + n, btn[i]).gameObject;
 			UISprite mark = k.UI<UISprite>("Select_Clear_" + n, list);
 			mark.enabled = false;
@@ -47,6 +54,7 @@ static class Front
 	static void Opening()
 	{
 		StageKit<Opening> k = new StageKit<Opening>(false);
+		k.Button("TapArea", "OpeningGimmic");
 		k.GM.Text = Lines(k, "Opening_Text_", 4);
 	}
 
@@ -54,6 +62,7 @@ static class Front
 	static void Ending01()
 	{
 		StageKit<Ending_01> k = new StageKit<Ending_01>(false);
+		k.Button("TapArea", "OpeningGimmic");
 		Ending_01 gm = k.GM;
 		gm.Text = Lines(k, "Ending_Text_", 4);
 		gm.Ending = k.Tween<TweenAlpha, UI2DSprite>("Ending_Title");
@@ -65,6 +74,7 @@ static class Front
 	static void Ending02()
 	{
 		StageKit<Ending_02> k = new StageKit<Ending_02>(false);
+		k.Button("TapArea", "OpeningGimmic");
 		Ending_02 gm = k.GM;
 		gm.Text = Lines(k, "Ending_Text_", 10);
 		gm.Ending = k.UI<UI2DSprite>("Ending_Title").gameObject;
@@ -94,8 +104,8 @@ static class Front
 	static GameObject Buttons(StageKit k, string name)
 	{
 		GameObject row = k.Make(name, k.UIRoot, k.UIRoot.transform.position, false);
-		k.UI<UISprite>("Btn_Home", row);
-		k.UI<UISprite>("Btn_Select", row);
+		k.Button("Btn_Home", "GoHome", row);
+		k.Button("Btn_Select", "GoSelect", row);
 		return row;
 	}
 }

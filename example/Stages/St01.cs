@@ -16,6 +16,9 @@ static class St01
 		gm.tuto.obj = tuto;
 		gm.tuto.Pg1 = k.UI<UI2DSprite>("Tutorial_Page_01", tuto, false).gameObject;
 		gm.tuto.Pg2 = k.UI<UI2DSprite>("Tutorial_Page_02", tuto, false).gameObject;
+		k.Button("Tutorial_Next", "PageNext", gm.tuto.Pg1);
+		k.Button("Tutorial_Back", "PageBack", gm.tuto.Pg2);
+		k.Button("Tutorial_Close", "PageClose", tuto);
 
 		gm.towel_01 = k.Room("St01_Towel_01");
 		gm.towel_02 = k.Room("St01_Towel_02", null, false, false);
