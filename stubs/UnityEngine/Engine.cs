@@ -101,7 +101,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour mb in Live())
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "Update", null, false);
-			foreach (var inv in invokes.ToArray())
+			foreach (var inv in invokes.OrderBy(i => i.at).ToArray())   // by due time; ties keep their order
 				if (inv.at <= time + 0.0001f && invokes.Remove(inv) && !inv.who.destroyed)
 					Send(inv.who, inv.method, null, false);
 			foreach (Coroutine c in routines.ToArray())
