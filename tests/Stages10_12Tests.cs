@@ -39,7 +39,9 @@ public class Stages10_12Tests
 	public void St12_ButtonOrderRackFlashlightAndChild()
 	{
 		Host h = Play.Stage("st12");
-		Play.Run(h, "tap St12_Input");
+		Play.Run(h, "press PreLeftMove", "press PreLeftMove");
+		Assert.StartsWith("? no active object St12_Child", h.Run("tap St12_Child")[0]);   // hidden in the dark
+		Play.Run(h, "press PreRightMove", "press PreRightMove", "tap St12_Input");
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Presses(1, 1, 1, 1, 1, 1)));
 		Assert.False(Tappable("Bg06_Rack"));
 		Play.Run(h, "wait 2");   // the wrong code locks the buttons for 2 s
