@@ -159,6 +159,14 @@ public class Host
 		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
+	// The stage number the panel's two number sprites show (" 21"); the clear screen has none.
+	static string StageNumber(InterfaceManager ui, string panel)
+	{
+		if (panel == "clear") return "";
+		string prefix = panel + "." + (panel == "menu" ? "Menu" : "Joint") + "StNum";
+		return " " + string.Concat(new[] { "10", "01" }.Select(d => ((UISprite)Wire.Get(ui, prefix + d + "_sprt")).spriteName.LastOrDefault()));
+	}
+
 	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
 	static string Arg(string[] w, int i)
@@ -177,7 +185,7 @@ public class Host
 		return lines;
 	}
 
-	// "= SCENE | wall BgNN | up CLOSE-UP | 「LINE」 [tap] [close] | items 1:NAME (ItemN_use) | menu/clear/joint | blocked"
+	// "= SCENE | wall BgNN | up CLOSE-UP | SPEAKER「LINE」 [tap] [close] | items 1:NAME (ItemN_use) | menu NN/clear/joint NN | blocked"
 	public string Status()
 	{
 		string s = "= " + Engine.SceneName;
@@ -186,14 +194,15 @@ public class Host
 		if (Engine.SceneName.Contains("st")) s += " | wall Bg" + (gm.Screen.StagetState + 1).ToString("00");
 		if (!string.IsNullOrEmpty(gm.Upscreen.NowUpStr)) s += " | up " + gm.Upscreen.NowUpStr;
 		InterfaceManager.Tool tool = gm.Interface.tool;
-		if (tool.serifu_frame.activeInHierarchy) s += " | 「" + tool.serifu_label.text + "」";
+		UILabel speaker = (UILabel)Wire.Get(gm.Chara, "chara.namelabel");
+		if (tool.serifu_frame.activeInHierarchy) s += " | " + (speaker.gameObject.activeInHierarchy ? speaker.text : "") + "「" + tool.serifu_label.text + "」";
 		if (tool.btn_tap.activeInHierarchy) s += " [tap]";
 		if (tool.upscreen_close.activeInHierarchy) s += " [close]";
 		UISprite[] slots = (UISprite[])Wire.Get(gm.Item, "UseItemSprite");
 		string items = string.Join(" ", slots.Select((x, i) => x.enabled ? (i + 1) + ":" + x.spriteName : null).Where(x => x != null));
 		if (items != "") s += " | items " + items + (string.IsNullOrEmpty(gm.Item.item_state) ? "" : " (" + gm.Item.item_state + ")");
 		foreach (string panel in new[] { "menu", "clear", "joint" })
-			if (((GameObject)Wire.Get(gm.Interface, panel + ".obj")).activeInHierarchy) s += " | " + panel;
+			if (((GameObject)Wire.Get(gm.Interface, panel + ".obj")).activeInHierarchy) s += " | " + panel + StageNumber(gm.Interface, panel);
 		if (gm.Interface.tk2d_collider.GetComponent<Collider>().enabled) s += " | blocked";
 		return s;
 	}

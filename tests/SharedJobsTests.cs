@@ -60,12 +60,10 @@ public class SharedJobsTests
 		Host h = new Host();
 		h.Start("st01");
 		string status = Status(Run(h, "wait 3.5"));
-		Assert.Contains("「ここは どこ？」 [tap]", status);
-		Assert.Equal("おばけ", Part<UILabel>("NameLabel").text);
+		Assert.Contains("| おばけ「ここは どこ？」 [tap]", status);
 		Assert.True(Obj("CharaLeft").activeSelf && !Obj("CharaRight").activeSelf);
 		status = Status(Run(h, "press PreTapBtn"));
-		Assert.Contains("「へやから でる ほうほうを さがそう。」 [close]", status);
-		Assert.Equal("男の子", Part<UILabel>("NameLabel").text);
+		Assert.Contains("| 男の子「へやから でる ほうほうを さがそう。」 [close]", status);
 		Assert.True(Obj("CharaRight").activeSelf && !Obj("CharaLeft").activeSelf);
 	}
 
@@ -90,7 +88,7 @@ public class SharedJobsTests
 		List<string> output = Run(h, "press PreMenuOpen");
 		Assert.Contains("[ad] banner hide 上段バナー", output);
 		Assert.Contains("[ad] rectangle show", output);
-		Assert.Contains("| menu | blocked", Status(output));
+		Assert.Contains("| menu 21 | blocked", Status(output));
 		Assert.False(Obj("TopToolbar").activeSelf || Obj("BottomToolbar").activeSelf);
 		output = Run(h, "press PreMenuClose");
 		Assert.Contains("[ad] rectangle hide", output);
@@ -133,12 +131,11 @@ public class SharedJobsTests
 		PlayerPrefs.SetInt("MyScore", 24);
 		Run(h, "press StageClear", "wait 1");
 		Assert.Contains("clearstage=21", GameServer.PostedLogs);
-		Assert.Contains("| clear", Status(Run(h, "press GoClear")));
+		Assert.Contains("| clear | joint 21", Status(Run(h, "press GoClear")));
 		Assert.Equal(21, PlayerPrefs.GetInt("StageNo"));
 		Assert.Equal(21, PlayerPrefs.GetInt("StageNo21"));
 		Assert.Equal(24, PlayerPrefs.GetInt("MyScore"));
 		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage21"));
-		Assert.True(Obj("Joint").activeInHierarchy);
 		Assert.StartsWith("= st22", Status(Run(h, "press GoNext", "wait 2.5")));
 	}
 
