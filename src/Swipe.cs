@@ -33,6 +33,7 @@ public class Swipe : MonoBehaviour
 					{
 					case TouchPhase.Began:
 						cont_flg = true;
+						direction_pos = Vector2.zero;
 						//後々のtouchend用に始点座標を記録
 						start_pos = touch.position;
 						break;

@@ -196,6 +196,8 @@ public class ComponentJobsTests
 		Touch(300, 480, TouchPhase.Began);
 		Touch(400, 470, TouchPhase.Moved);
 		Touch(400, 470, TouchPhase.Ended);
+		Touch(300, 480, TouchPhase.Began);   // a plain tap after a stroke: no flick
+		Touch(300, 480, TouchPhase.Ended);
 		Assert.Equal(new[] { "Flick : Down", "Flick : Right" }, log.FindAll(s => s.StartsWith("Flick")));
 	}
 
