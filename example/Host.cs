@@ -105,13 +105,21 @@ public class Host
 	}
 
 	// A finger on a UI button: calls the public METHOD on the first active scene component that has
-	// it, if a button built for METHOD is shown (a method no button calls is pressed as it is).
+	// it, if a button built for METHOD is shown, and then the button's other methods in its order as
+	// one tap does (a method no button calls is pressed as it is).
 	void Press(string spec, string arg)
+	{
+		HostButton[] buttons = Engine.Objects.Where(g => g).Select(g => g.GetComponent<HostButton>())
+			.Where(b => b != null && b.methods.Any(m => m == spec || m.EndsWith("." + spec) || spec.EndsWith("." + m))).ToArray();
+		if (buttons.Length > 0 && !buttons.Any(b => b.Shown)) throw new CommandError("no " + spec + " button is shown");
+		foreach (string m in buttons.Length > 0 ? buttons.First(b => b.Shown).methods : new[] { spec }) Call(m, arg);
+		Frames(Settle);
+	}
+
+	void Call(string spec, string arg)
 	{
 		int dot = spec.LastIndexOf('.');
 		string type = dot > 0 ? spec.Substring(0, dot) : null, name = spec.Substring(dot + 1);
-		HostButton[] buttons = Engine.Objects.Where(g => g).Select(g => g.GetComponent<HostButton>()).Where(b => b != null && b.method == name).ToArray();
-		if (buttons.Length > 0 && !buttons.Any(b => b.Shown)) throw new CommandError("no " + name + " button is shown");
 		Type[] types = behaviours.Where(t => (type == null || t.Name == type) && t.GetMethods().Any(m => m.Name == name)).ToArray();
 		foreach (GameObject go in Engine.Objects.ToArray())
 		{
@@ -124,7 +132,6 @@ public class Host
 				if (m == null) continue;
 				object[] args = m.GetParameters().Select(p => arg == null ? Type.Missing : Convert(arg, p.ParameterType)).ToArray();
 				m.Invoke(c, args);
-				Frames(Settle);
 				return;
 			}
 		}
@@ -208,11 +215,11 @@ public class Host
 	}
 }
 
-// A UI button as the scene wires it: a tap on it calls `method` (press METHOD). It takes the tap
+// A UI button as the scene wires it: a tap on it calls its `methods` in order (press METHOD). It takes the tap
 // only while active in the hierarchy, its widget enabled and its collider, if any, on.
 public class HostButton : MonoBehaviour
 {
-	public string method;
+	public string[] methods;
 
 	public bool Shown
 	{

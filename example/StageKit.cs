@@ -178,11 +178,12 @@ public class StageKit
 		return Make(name, p, p.transform.position, active).AddComponent<T>();
 	}
 
-	// A UI button: a UISprite that calls `method` when pressed (HostButton; "press METHOD" needs it shown).
+	// A UI button: a UISprite that calls `method` when pressed, or several methods in order, separated
+	// by spaces (HostButton; "press METHOD" needs it shown).
 	public UISprite Button(string name, string method, GameObject parent = null, bool active = true)
 	{
 		UISprite button = UI<UISprite>(name, parent, active);
-		button.gameObject.AddComponent<HostButton>().method = method;
+		button.gameObject.AddComponent<HostButton>().methods = method.Split(' ');
 		return button;
 	}
 
@@ -236,8 +237,9 @@ public class StageKit
 		Interface.tk2d_collider = Blocker;
 		Wire.Set(Interface, "NGUIRoot", UIRoot);
 
-		GameObject top = Make("TopToolbar", UIRoot, UIRoot.transform.position);
-		GameObject bottom = Make("BottomToolbar", UIRoot, UIRoot.transform.position);
+		// Only the stages have the toolbars.
+		GameObject top = Make("TopToolbar", UIRoot, UIRoot.transform.position, StageNum >= 0);
+		GameObject bottom = Make("BottomToolbar", UIRoot, UIRoot.transform.position, StageNum >= 0);
 		GameObject moveBase = Make("MoveBase", bottom, bottom.transform.position);
 		UISprite menuBtn = Button("MenuButton", "PreMenuOpen", top);
 		menuBtn.gameObject.AddComponent<BoxCollider2D>();
@@ -262,7 +264,8 @@ public class StageKit
 		GameObject menu = Make("MenuPanel", UIRoot, UIRoot.transform.position, false);
 		Set(Interface, "menu.obj", menu);
 		Set(Interface, "menu.close", Button("MenuClose", "PreMenuClose", menu));
-		foreach (string go in new[] { "GoRetry", "GoSelect", "GoHome", "PreHintOpen" }) Button("Menu" + go, go, menu);
+		foreach (string go in new[] { "GoRetry", "GoSelect", "GoHome" }) Button("Menu" + go, go, menu);
+		Button("MenuPreHintOpen", "PreHintOpen HintWebView.Show", menu);
 		Set(Interface, "menu.MenuStNum01_sprt", UI<UISprite>("MenuStNum01", menu));
 		Set(Interface, "menu.MenuStNum10_sprt", UI<UISprite>("MenuStNum10", menu));
 		GameObject joint = Make("Joint", UIRoot, UIRoot.transform.position, false);
@@ -306,7 +309,7 @@ public class StageKit
 			Set(Chara, "girl." + side + "_body", UI<UI2DSprite>("Girl" + Side, obj));
 		}
 		GameObject hintFrame = Make("HintFrame", UIRoot, UIRoot.transform.position);
-		Button("HintClose", "PreHintClose", hintFrame);
+		Button("HintClose", "PreHintClose HintWebView.Hide", hintFrame);
 		Wire.Set(Hint, "frame", hintFrame);
 	}
 

@@ -26,6 +26,7 @@ public class SceneJobsTests
 		Assert.Equal(Color.white, Tint("Piece_02"));
 		Assert.NotEqual(Color.white, Tint("Piece_01"));
 		Assert.True(Play.Obj("Notice").activeSelf);
+		Assert.StartsWith("? no PreMenuOpen button is shown", h.Run("press PreMenuOpen")[0]);
 		h.Run("press PreClose");
 		Assert.False(Play.Obj("Notice").activeSelf);
 		Assert.Contains("[ad] escape banner hide", h.Run("press PreCollection"));

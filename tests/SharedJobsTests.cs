@@ -105,10 +105,10 @@ public class SharedJobsTests
 		Host h = new Host();
 		Assert.Contains("[webview] load http://127.0.0.1:8080/hint.php?os=android&stage=21&adenable=adon&answer=on", h.Start("st21"));
 		WebViewObject view = Object.FindObjectOfType<WebViewObject>();
-		Assert.Contains("[ad] rectangle hide", Run(h, "press PreMenuOpen", "press PreHintOpen", "press HintWebView.Show"));
-		Assert.True(view.Visible);
-		Assert.Contains("[ad] rectangle show", Run(h, "press PreHintClose", "press HintWebView.Hide"));
-		Assert.False(view.Visible);
+		Assert.Contains("[ad] rectangle hide", Run(h, "press PreMenuOpen", "press PreHintOpen"));
+		Assert.True(view.Visible && Obj("HintFrame").activeSelf);
+		Assert.Contains("[ad] rectangle show", Run(h, "press PreHintClose"));
+		Assert.False(view.Visible || Obj("HintFrame").activeSelf);
 	}
 
 	[Fact]
