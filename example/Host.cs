@@ -104,15 +104,16 @@ public class Host
 		if (phase == TouchPhase.Ended) Engine.Touches.Clear();
 	}
 
-	// A finger on a UI button: calls the public METHOD on the first active scene component that has
-	// it, if a button built for METHOD is shown, and then the button's other methods in its order as
-	// one tap does (a method no button calls is pressed as it is).
+	// A finger on a UI button: if a button built for METHOD is shown, calls each method it carries,
+	// in its order, as one tap does; a method no button calls is pressed as it is. Each method is
+	// called on the first active scene component that has it.
 	void Press(string spec, string arg)
 	{
 		HostButton[] buttons = Engine.Objects.Where(g => g).Select(g => g.GetComponent<HostButton>())
 			.Where(b => b != null && b.methods.Any(m => m == spec || m.EndsWith("." + spec) || spec.EndsWith("." + m))).ToArray();
-		if (buttons.Length > 0 && !buttons.Any(b => b.Shown)) throw new CommandError("no " + spec + " button is shown");
-		foreach (string m in buttons.Length > 0 ? buttons.First(b => b.Shown).methods : new[] { spec }) Call(m, arg);
+		HostButton shown = buttons.FirstOrDefault(b => b.Shown);
+		if (buttons.Length > 0 && shown == null) throw new CommandError("no " + spec + " button is shown");
+		foreach (string m in shown?.methods ?? new[] { spec }) Call(m, arg);
 		Frames(Settle);
 	}
 
@@ -215,8 +216,8 @@ public class Host
 	}
 }
 
-// A UI button as the scene wires it: a tap on it calls its `methods` in order (press METHOD). It takes the tap
-// only while active in the hierarchy, its widget enabled and its collider, if any, on.
+// A UI button as the scene wires it: a tap on it calls its `methods` in order (press METHOD). It
+// takes the tap only while active in the hierarchy, its widget enabled and its collider, if any, on.
 public class HostButton : MonoBehaviour
 {
 	public string[] methods;
