@@ -68,8 +68,8 @@ public class BarManager : MonoBehaviour {
 						AdWebViewIcon.SendMessage ("AdcpcDisp");
 						break;
 				case 2:		//黒Icon表示
-						BottomPos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f, BottomPos_y, 0));
-						BottomBar.transform.position = new Vector3 (BottomPos.x, BottomPos.y + tool_margin, BottomBar.transform.position.z);
+						BottomPos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f, 0, 0));
+						BottomBar.transform.position = new Vector3 (BottomPos.x, BottomPos_y + tool_margin, BottomBar.transform.position.z);
 			
 						AdViewBottomPos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f, 0, 0));
 						AdViewBottom.transform.position = new Vector3 (AdViewBottomPos.x, AdViewBottomPos.y, AdViewBottom.transform.position.z);
@@ -78,8 +78,8 @@ public class BarManager : MonoBehaviour {
 						AdWebViewIcon.SendMessage ("AdcpcDisp");
 						break;
 				case 3:		//青&黒Icon表示
-						BottomPos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f, BottomPos_y, 0));
-						BottomBar.transform.position = new Vector3 (BottomPos.x, BottomPos.y + tool_margin, BottomBar.transform.position.z);
+						BottomPos = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f, 0, 0));
+						BottomBar.transform.position = new Vector3 (BottomPos.x, BottomPos_y + tool_margin, BottomBar.transform.position.z);
 			
 						AdViewTop_pos_z = AdViewTop.transform.position.z;
 						AdViewTop_pos = Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width * 0.5f, Screen.height));

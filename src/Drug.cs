@@ -18,10 +18,10 @@ public class Drug : MonoBehaviour {
 	void OnMouseUp () {
 		TweenPosition tp = Test_01.GetComponent<TweenPosition>();
 		TweenPosition tp2 = Test_02.GetComponent<TweenPosition>();
-		// On release, both tweens restart from the last drag position, so they play back from
-		// where the drag stopped.
-		tp.from = new Vector3(currnet_x,currnet_y,currnet_z);
-		tp2.from = new Vector3(currnet_x,currnet_y,currnet_z);
+		// On release, both tweens restart from the last position inside the box, so they play
+		// back from where the targets stopped.
+		tp.from = Test_01.transform.localPosition;
+		tp2.from = Test_02.transform.localPosition;
 		tp.ResetToBeginning();
 		tp2.ResetToBeginning();
 		tp.enabled = true;

@@ -520,9 +520,9 @@ public class GameManager : MonoBehaviour
 		while (aTime < sec)
 		{
 			// Time advances at half speed, so a fade takes about 2 × sec seconds. FadeOut sets
-			// alpha to sec − aTime, which is fully opaque at the start only when sec is 1.
+			// alpha to 1 − aTime / sec, fully opaque at the start, the reverse of FadeIn.
 			aTime += Time.deltaTime / 2.0f;
-			sprt.color = new Color(sprt.color.r, sprt.color.g, sprt.color.b, sec - aTime);
+			sprt.color = new Color(sprt.color.r, sprt.color.g, sprt.color.b, 1 - aTime / sec);
 			yield return 0;
 		}
 		yield return 0;
@@ -737,14 +737,14 @@ public class GameManager : MonoBehaviour
 	}
 	protected virtual void UpTVAnimation()
 	{
-		// Playing the clip before activating the screen matches the close order, where the clip
-		// stops before the object is deactivated.
+		// The screen is activated before its clip plays, since a legacy Animation does not play on
+		// an inactive object; on close the clip stops before the object is deactivated.
 		Animation TV = com.bg03_screen.GetComponent<Animation>();
 		if(!com.bg03_tvflg)
 		{
 			AudioController.Play("st00_tv");
-			TV.Play("bg03_screen");
 			com.bg03_screen.SetActive(true);
+			TV.Play("bg03_screen");
 			com.bg03_tvflg = true;
 		
 		}else if (com.bg03_tvflg)

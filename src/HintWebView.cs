@@ -88,9 +88,11 @@ public class HintWebView : MonoBehaviour
                     //初期化済み
                     this.isinit = true;
                     webviewobj.SetMargins(0, 100, 0, 0);
-                } catch (Exception) {
+                } catch (Exception e) {
+                    Debug.LogError(e);
                 }
-            } catch (Exception) {
+            } catch (Exception e) {
+                Debug.LogError(e);
             }
         }
     }

@@ -181,7 +181,7 @@ public class ManagerSt08 : GameManager
             input.cnt = 0;
         }
 
-        StopCoroutine("InputChange");
+        yield break;
     }
     /// <summary>
     /// Buttons are locked for the check. On a match they stay locked and the door opens.

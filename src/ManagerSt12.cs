@@ -282,8 +282,8 @@ public class ManagerSt12 : GameManager
     /// <param name="num">スタッツの数値</param>
     IEnumerator InputChange(int num)
     {
-        // send starts at 0, so it holds just this digit. The digit is appended to num as a string,
-        // so pressing 2 then 1 gives "21".
+        // The digit appended to num is this press's own, as a string, so pressing 2 then 1 gives
+        // "21" even when the second press comes within the first one's 0.2 s.
         input.send = input.send + num;
 
         // Digits are 1-based. The pressed button is dimmed and locked for 0.2 s, then every button
@@ -303,7 +303,7 @@ public class ManagerSt12 : GameManager
         input.cnt++;
 
 
-        input.num = input.num + input.send;
+        input.num = input.num + num;
         input.send = 0;
 
         //入力数最大値が〇〇なら
@@ -314,7 +314,7 @@ public class ManagerSt12 : GameManager
             StartCoroutine("InputCheck");
             input.cnt = 0;
         }
-        StopCoroutine("InputChange");
+        yield break;
     }
 
     //入力チェック

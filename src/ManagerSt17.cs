@@ -338,9 +338,8 @@ using System.Linq;
             counter += Time.deltaTime;
             float alpha = Mathf.Lerp(st17_dust.color.a, 0, counter / 0.5f);
             st17_dust.SetColor(alpha);
-            // After the line above alpha only falls, so "scrub_end" is reached only if alpha was
-            // already above 0.99.
-            if (st17_dust.color.a > 0.99f)
+            // After the line above alpha only falls, so "scrub_end" is reached once it is nearly 0.
+            if (st17_dust.color.a < 0.01f)
             {
                 scrub.scrub_flg = "scrub_end";
             }

@@ -143,7 +143,7 @@ using System.Linq;
                 StartCoroutine("InputCheck");
                 input.cnt = 0;
             }
-            StopCoroutine("InputChange");
+            yield break;
         }
         //テンキー押下確認
         IEnumerator InputCheck()

@@ -36,8 +36,7 @@ public class MenuBarManager : MonoBehaviour {
 				if(AdState == 2 || AdState == 3){
 					BarManager.SendMessage("AdViewBottomOff");
 				}
-				// The button's collider is turned off in both branches, and nothing in this class
-				// turns it back on.
+				// The button's collider is off while the menu is open and back on when it closes.
 				MenubarBtnSprite.GetComponent<Collider>().enabled = false;
 				MenubarBtnSprite.color = new Color(MenubarBtnSprite.color.r,
 	                                      		 MenubarBtnSprite.color.g,
@@ -56,7 +55,7 @@ public class MenuBarManager : MonoBehaviour {
 				if(AdState == 2 || AdState == 3){
 					BarManager.SendMessage("AdViewBottomOn");
 				}
-				MenubarBtnSprite.GetComponent<Collider>().enabled = false;
+				MenubarBtnSprite.GetComponent<Collider>().enabled = true;
 				MenubarBtnSprite.color = new Color(MenubarBtnSprite.color.r,
 	                                      		 MenubarBtnSprite.color.g,
 	                                      		 MenubarBtnSprite.color.b,

@@ -76,9 +76,9 @@ public class ParticleManager : MonoBehaviour {
 				ParticleObj[ParticleOnCnt-1].name = "TouchEffect" + ParticleOnCnt;
 				ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().Play();
 			
-				// Each effect is found by name and destroyed once its lifetime ends. The names
-				// cycle through TouchEffect1 to TouchEffect10.
-				Destroy(GameObject.Find("TouchEffect" + ParticleOnCnt),ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startLifetime);
+				// Each new effect is destroyed once its lifetime ends. The names cycle through
+				// TouchEffect1 to TouchEffect10, so an older effect may still carry the same name.
+				Destroy(ParticleObj[ParticleOnCnt-1],ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startLifetime);
 				if(ParticleOnCnt==10)
 				{
 					ParticleOnCnt =0;

@@ -46,6 +46,7 @@ public class Swipe : MonoBehaviour
 
 					//スワイプ終了
 					case TouchPhase.Ended:
+						cont_flg = false;
 						end_pos = touch.position;
 						Check ();
 						break;

@@ -12,7 +12,7 @@ public class Tk2dAnimationHelper : MonoBehaviour
     {
         // Seeded from the sprite so the first Update writes nothing back.
         scale = sprite.scale;
-        rotation = sprite.scale;
+        rotation = sprite.transform.localEulerAngles;
         color = sprite.color;
     }
 

@@ -162,7 +162,7 @@ public class ComponentJobsTests
 		Go("ParticleCamera");
 		GameObject fx = Go("TouchEffect");
 		fx.AddComponent<SpriteRenderer>();
-		fx.AddComponent<ParticleSystem>();
+		fx.AddComponent<ParticleSystem>().startLifetime = 2;
 		Engine.Assets["TouchEffect"] = Engine.MakeAsset(fx);
 		Add<ParticleManager>("ParticleManager");
 		Engine.Frame();
@@ -177,9 +177,16 @@ public class ComponentJobsTests
 		Assert.NotNull(GameObject.Find("TouchEffect2"));
 		Touch(420, 380, TouchPhase.Ended);
 		Engine.Touches.Clear();
-		Engine.Run(1f);
+		Engine.Run(2f);
 		Assert.Null(GameObject.Find("TouchEffect1"));
 		Assert.Null(GameObject.Find("TouchEffect2"));
+		// A long drag spawns an eleventh effect while the first, of the same name, still lives: both go.
+		Touch(420, 380, TouchPhase.Began);
+		for (int i = 0; i < 31; i++) Touch(420, 380, TouchPhase.Moved);
+		Touch(420, 380, TouchPhase.Ended);
+		Engine.Touches.Clear();
+		Engine.Run(2.1f);
+		Assert.DoesNotContain(Engine.Objects, g => g && g.name.StartsWith("TouchEffect") && g.name != "TouchEffect");
 	}
 
 	[Fact]
@@ -298,7 +305,7 @@ public class ComponentJobsTests
 		Banner("NendAdBanner", -4.3f);
 		BarManager bar = MakeBar();
 		Engine.Frame();
-		Assert.Equal(new Vector3(0, (-3.8f - 480) / 100 + 0.5f, 3), bar.BottomBar.transform.position);
+		Assert.Equal(new Vector3(0, -3.8f + 0.5f, 3), bar.BottomBar.transform.position);   // on the banner's top edge
 		Assert.Equal(new Vector3(0, 4.8f, 3), bar.AdViewTop.transform.position);
 		Assert.Equal(new Vector3(0, -4.8f, 3), bar.AdViewBottom.transform.position);
 		Assert.True(bar.AdWebViewIcon.GetComponent<AdView>().Started && bar.AdViewTop.GetComponent<AdView>().Started);
@@ -341,6 +348,7 @@ public class ComponentJobsTests
 		Assert.False(menu.MenuBg.activeSelf);
 		Assert.Equal(new[] { true, true, true }, Shown(bar));
 		Assert.Equal(0.265f, menu.MenubarBtnSprite.color.a);
+		Assert.True(menu.MenubarBtnSprite.GetComponent<Collider>().enabled);   // usable again once closed
 	}
 
 	[Fact]

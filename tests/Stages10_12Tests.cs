@@ -45,7 +45,8 @@ public class Stages10_12Tests
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Presses(1, 1, 1, 1, 1, 1)));
 		Assert.False(Tappable("Bg06_Rack"));
 		Play.Run(h, "wait 2");   // the wrong code locks the buttons for 2 s
-		Play.Run(h, Presses(2, 1, 1, 2, 2, 1));
+		// Taps come 0.17 s apart, within each button's 0.2 s: every press still adds its own digit.
+		Assert.Contains("[sound] btn_pinpon", Play.Run(h, "tap Input_02", "tap Input_01", "tap Input_01", "tap Input_02", "tap Input_02", "tap Input_01", "wait 0.2"));
 		Play.Run(h, "press PreLeftMove", "press PreLeftMove", "tap Bg06_Rack", "tap Item1");
 		Play.Read(h);
 		Play.Run(h, "press Push1", "tap St12_Child_Dummy", "wait 1.2");

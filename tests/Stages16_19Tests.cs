@@ -52,7 +52,15 @@ public class Stages16_19Tests
 		Play.Run(h, "tap St18_Input");
 		Assert.Contains("[sound] btn_bubuu", Play.Run(h, Play.Taps("Input_01", 7)));
 		Play.Run(h, "wait 2");   // the keys stay red and locked for 2 s
-		Play.Run(h, "tap Input_02", "tap Input_01", "tap Input_04", "tap Input_03", "tap Input_01", "tap Input_05", "tap Input_01");
+		// Each key two frames (0.07 s) after the last, within its 0.1 s flash: no press is lost.
+		foreach (string key in new[] { "Input_02", "Input_01", "Input_04", "Input_03", "Input_01", "Input_05", "Input_01" })
+		{
+			Engine.MousePosition = Camera.main.WorldToScreenPoint(Play.Obj(key).transform.position);
+			Engine.MouseHeld = true;
+			Engine.Frame();
+			Engine.MouseHeld = false;
+			Engine.Frame();
+		}
 		Play.Run(h, "wait 0.1", "press PreRightMove", "tap Bg02_Rack_03_Slide", "wait 1.5");
 		Play.Cleared(h, 18);
 	}
