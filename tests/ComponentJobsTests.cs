@@ -41,15 +41,6 @@ public class ComponentJobsTests
 		return go;
 	}
 
-	static void Tap(float x, float y)
-	{
-		Engine.MousePosition = new Vector3(x, y, 0);
-		Engine.MouseHeld = true;
-		Engine.Frame();
-		Engine.MouseHeld = false;
-		Engine.Frame();
-	}
-
 	static void Touch(float x, float y, TouchPhase phase)
 	{
 		Engine.Touches.Clear();
@@ -337,14 +328,14 @@ public class ComponentJobsTests
 		menu.MenuBg.SetActive(false);
 		menu.BarManager = bar.gameObject;
 		bar.SendMessage("AdDisplayOn");
-		Tap(320, 480);
+		Play.Tap(320, 480);
 		Assert.False(menu.MenuBg.activeSelf);
 		Engine.Run(13f);
-		Tap(320, 480);
+		Play.Tap(320, 480);
 		Assert.True(menu.MenuBg.activeSelf);
 		Assert.Equal(new[] { true, false, false }, Shown(bar));
 		Assert.Equal(1f, menu.MenubarBtnSprite.color.a);
-		Tap(320, 480);
+		Play.Tap(320, 480);
 		Assert.False(menu.MenuBg.activeSelf);
 		Assert.Equal(new[] { true, true, true }, Shown(bar));
 		Assert.Equal(0.265f, menu.MenubarBtnSprite.color.a);
@@ -441,7 +432,7 @@ public class ComponentJobsTests
 		clear.AddComponent<ClearObj>();
 		AdManager.Instance.BannerShow("上段バナー");
 		AdManager.Instance.BannerShow("下段バナー");
-		Tap(320, 480);
+		Play.Tap(320, 480);
 		Assert.True(joint.activeSelf);
 		Assert.Empty(AdManager.Instance.ShownBanners);
 		Assert.True(AdManager.Instance.RectangleShown);

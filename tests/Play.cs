@@ -12,6 +12,16 @@ public static class Play
 
 	public static string Status(List<string> output) { return output[output.Count - 1]; }
 
+	// A mouse press at a screen point, released the next frame.
+	public static void Tap(float x, float y)
+	{
+		Engine.MousePosition = new Vector3(x, y, 0);
+		Engine.MouseHeld = true;
+		Engine.Frame();
+		Engine.MouseHeld = false;
+		Engine.Frame();
+	}
+
 	// Runs each line; a refused command or an exception the game threw fails the test.
 	public static List<string> Run(Host h, params string[] lines)
 	{

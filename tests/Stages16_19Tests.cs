@@ -55,11 +55,8 @@ public class Stages16_19Tests
 		// Each key two frames (0.07 s) after the last, within its 0.1 s flash: no press is lost.
 		foreach (string key in new[] { "Input_02", "Input_01", "Input_04", "Input_03", "Input_01", "Input_05", "Input_01" })
 		{
-			Engine.MousePosition = Camera.main.WorldToScreenPoint(Play.Obj(key).transform.position);
-			Engine.MouseHeld = true;
-			Engine.Frame();
-			Engine.MouseHeld = false;
-			Engine.Frame();
+			Vector3 p = Camera.main.WorldToScreenPoint(Play.Obj(key).transform.position);
+			Play.Tap(p.x, p.y);
 		}
 		Play.Run(h, "wait 0.1", "press PreRightMove", "tap Bg02_Rack_03_Slide", "wait 1.5");
 		Play.Cleared(h, 18);
