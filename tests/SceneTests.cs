@@ -1,9 +1,9 @@
-// Jobs 1, 2, 3 and 30 of shared/jobs.md, played through the host as typed commands.
+// The title, opening, stage select and endings, played through the host as typed commands.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class SceneJobsTests
+public class SceneTests
 {
 	static Color Tint(string name) { return Play.Obj(name).GetComponent<UIWidget>().color; }
 	static string Status(List<string> output) { return output[output.Count - 1]; }
@@ -16,7 +16,7 @@ public class SceneJobsTests
 	}
 
 	[Fact]
-	public void Job01_Title()
+	public void TitleShowsProgressAndStarts()
 	{
 		Host h = Saved(1, 2, 3);
 		PlayerPrefs.SetString("Collection_2", "get");
@@ -38,7 +38,7 @@ public class SceneJobsTests
 	}
 
 	[Fact]
-	public void Job02_Opening()
+	public void OpeningShowsItsTextsThenStageOne()
 	{
 		Host h = new Host();
 		h.Start("Opening");
@@ -53,7 +53,7 @@ public class SceneJobsTests
 	}
 
 	[Fact]
-	public void Job03_StageSelect()
+	public void StageSelectOffersClearedStagesAndTheNext()
 	{
 		Host h = Saved(1, 2, 3);
 		h.Start("Title");
@@ -70,7 +70,7 @@ public class SceneJobsTests
 	}
 
 	[Fact]
-	public void Job30_Endings()
+	public void EndingsShowTheirButtonsAtTheLastStep()
 	{
 		Host h = new Host();
 		h.Start("Ending_01");

@@ -1,15 +1,15 @@
-// Jobs 31-41 of shared/jobs.md: what every stage shares, played through the host.
+// What every stage shares, played through the host.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Play;
 
-public class SharedJobsTests
+public class SharedStageTests
 {
 	static T Part<T>(string name) where T : Component { return Obj(name).GetComponent<T>(); }
 
 	[Fact]
-	public void Job31_Walking()
+	public void Walking()
 	{
 		Host h = Stage("st21");
 		Assert.Contains("| wall Bg07", Status(Run(h, "press PreLeftMove")));
@@ -24,7 +24,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job32_CloseUps()
+	public void CloseUps()
 	{
 		Host h = Stage("st21");
 		List<string> output = Run(h, "tap St21_ManHole");
@@ -38,7 +38,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job33_Items()
+	public void Items()
 	{
 		Host h = Stage("st21");
 		Run(h, "tap Item1");
@@ -55,7 +55,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job34_Dialogue()
+	public void Dialogue()
 	{
 		Host h = new Host();
 		h.Start("st01");
@@ -68,7 +68,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job35_Furniture()
+	public void Furniture()
 	{
 		Host h = Stage("st21");
 		Run(h, "tap Bg01_Rack_01");
@@ -82,7 +82,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job36_Menu()
+	public void Menu()
 	{
 		Host h = Stage("st21");
 		List<string> output = Run(h, "press PreMenuOpen");
@@ -100,7 +100,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job37_Hint()
+	public void Hint()
 	{
 		Host h = new Host();
 		Assert.Contains("[webview] load http://127.0.0.1:8080/hint.php?os=android&stage=21&adenable=adon&answer=on", h.Start("st21"));
@@ -112,7 +112,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job38_Collectible()
+	public void Collectible()
 	{
 		Host h = Stage("st21");
 		List<string> output = Run(h, "tap Collection_21");
@@ -125,7 +125,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job39_Clear()
+	public void Clear()
 	{
 		Host h = Stage("st21");
 		PlayerPrefs.SetInt("MyScore", 24);
@@ -140,7 +140,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job40_InterstitialOnResume()
+	public void InterstitialOnResume()
 	{
 		Host h = Stage("st21");
 		PlayerPrefs.SetString("interstitialmode", "nend");
@@ -152,7 +152,7 @@ public class SharedJobsTests
 	}
 
 	[Fact]
-	public void Job41_ToolbarOffsetsAndStageNumbers()
+	public void ToolbarOffsetsAndStageNumbers()
 	{
 		Host h = new Host();
 		PlayerPrefs.SetInt("tool_top", -20);

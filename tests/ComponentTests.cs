@@ -4,8 +4,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 42-57: components placed in scenes of their own; each test builds the objects the script finds.
-public class ComponentJobsTests
+// Components placed in scenes of their own; each test builds the objects the script finds.
+public class ComponentTests
 {
 	const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	static void Set(object o, string f, object v) { o.GetType().GetField(f, All).SetValue(o, v); }
