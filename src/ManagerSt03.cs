@@ -7,7 +7,7 @@ using System.Collections;
 public class ManagerSt03 : GameManager
 {
     public GameObject st03_danbo_01, st03_danbo_02, Item2;
-    private bool use_flg, aa_flg;
+    private bool use_flg, danbo_text_flg;
 
     public GameObject keyhole, bg03_closet;
 
@@ -40,8 +40,8 @@ public class ManagerSt03 : GameManager
     protected override void StageUpdate()
     {
         // Tilt is checked only after the tape is used, before it succeeds, while the box text is
-        // not open, and when StagetState is 1.
-        if (use_flg && !katamuki.clear && !aa_flg && Screen.StagetState == 1)
+        // not open, and on Bg02.
+        if (use_flg && !katamuki.clear && !danbo_text_flg && Screen.StagetState == StageStat.Stage.Bg02)
         {
             katamuki.x = Input.acceleration.x;
             // Device tilted left past half of the accelerometer x range; clear is set first so the
@@ -75,7 +75,7 @@ public class ManagerSt03 : GameManager
             case "St03_Danbo_02":
                 GimmicText("GimmicDanbo", 0);
                 // Suspends tilt checks while this text is up; the next back press resumes them.
-                aa_flg = true;
+                danbo_text_flg = true;
                 break;
             case "Item2":
                 GimmicText("Item02_Get", 0);
@@ -115,15 +115,15 @@ public class ManagerSt03 : GameManager
     public override void BackBtnAction()
     {
         base.BackBtnAction();
-        // Clear runs before aa_flg is reset, so both can happen on the same back press.
+        // Clear runs before danbo_text_flg is reset, so both can happen on the same back press.
         if (clear_flg)
         {
             Interface.ActionBlock(true);
             StageClear();
         }
-        if (aa_flg)
+        if (danbo_text_flg)
         {
-            aa_flg = false;
+            danbo_text_flg = false;
         }
     }
 

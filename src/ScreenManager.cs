@@ -19,10 +19,10 @@ public class ScreenManager : MonoBehaviour {
 
 
 	public void InitSetting () {
-		StageStat.Stage.SetStageState(0);
+		StageStat.Stage.SetStageState(StageStat.Stage.Bg01);
 		StagetState = StageStat.Stage.GetStageState();
 
-		TempCenterPos = ScreenSet[0].transform.localPosition;
+		TempCenterPos = ScreenSet[StageStat.Stage.Bg01].transform.localPosition;
 
 	}
 
@@ -67,7 +67,7 @@ public class ScreenManager : MonoBehaviour {
 			// Prev has to be read before SetStageState. Read afterwards, it would equal the new
 			// state, and the old screen would stay active.
 			PrevStageState = StageStat.Stage.GetStageState();
-			StageStat.Stage.SetStageState(0);
+			StageStat.Stage.SetStageState(StageStat.Stage.Bg01);
 			StagetState = StageStat.Stage.GetStageState();
 			StageMove(PrevStageState);
 			GM.BgAction(1);
@@ -78,7 +78,7 @@ public class ScreenManager : MonoBehaviour {
 			GM.Interface.tool.btn_in.enabled = false;
 			GM.Interface.tool.btn_out.enabled = false;
 			PrevStageState = StageStat.Stage.GetStageState();
-			StageStat.Stage.SetStageState(3);
+			StageStat.Stage.SetStageState(StageStat.Stage.Bg04);
 			StagetState = StageStat.Stage.GetStageState();
 			StageMove(PrevStageState);
 			GM.BgAction(4);
@@ -91,7 +91,7 @@ public class ScreenManager : MonoBehaviour {
 			GM.Interface.tool.btn_in.enabled = true;
 			GM.Interface.tool.btn_out.enabled = false;
 			PrevStageState = StageStat.Stage.GetStageState();
-			StageStat.Stage.SetStageState(7);
+			StageStat.Stage.SetStageState(StageStat.Stage.Bg08);
 			StagetState = StageStat.Stage.GetStageState();
 			StageMove(PrevStageState);
 			GM.BgAction(8);
@@ -102,7 +102,7 @@ public class ScreenManager : MonoBehaviour {
 			GM.Interface.tool.btn_in.enabled = true;
 			GM.Interface.tool.btn_out.enabled = false;
 			PrevStageState = StageStat.Stage.GetStageState();
-			StageStat.Stage.SetStageState(10);
+			StageStat.Stage.SetStageState(StageStat.Stage.Bg11);
 			StagetState = StageStat.Stage.GetStageState();
 			StageMove(PrevStageState);
 			GM.BgAction(11);
@@ -117,39 +117,39 @@ public class ScreenManager : MonoBehaviour {
 			// Left on floor 0 goes from state n to n-1, with 0 wrapping to 6. From 3 it calls
 			// BgAction(3) and lands on state 2.
 			switch( StagetState ){
-				case 0:
+				case StageStat.Stage.Bg01:
 					GM.BgAction(7);
-					StageStat.Stage.SetStageState(6);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg07);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 1:
+				case StageStat.Stage.Bg02:
 					GM.BgAction(1);
-					StageStat.Stage.SetStageState(0);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg01);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 2:
+				case StageStat.Stage.Bg03:
 					GM.BgAction(2);
-					StageStat.Stage.SetStageState(1);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg02);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 3:
+				case StageStat.Stage.Bg04:
 					GM.BgAction(3);
-					StageStat.Stage.SetStageState(2);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg03);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 4:
+				case StageStat.Stage.Bg05:
 					GM.BgAction(4);
-					StageStat.Stage.SetStageState(3);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg04);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 5:
+				case StageStat.Stage.Bg06:
 					GM.BgAction(5);
-					StageStat.Stage.SetStageState(4);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg05);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 6:
+				case StageStat.Stage.Bg07:
 					GM.BgAction(6);
-					StageStat.Stage.SetStageState(5);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg06);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
 				default:
@@ -165,24 +165,24 @@ public class ScreenManager : MonoBehaviour {
 			PrevStageState = StageStat.Stage.GetStageState();
 			// Left on floor 1 goes from n to n-1, with 7 wrapping to 10.
 			switch( StagetState){
-				case 7:
+				case StageStat.Stage.Bg08:
 					GM.BgAction(11);
-					StageStat.Stage.SetStageState(10);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg11);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 8:
+				case StageStat.Stage.Bg09:
 					GM.BgAction(8);
-					StageStat.Stage.SetStageState(7);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg08);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 9:
+				case StageStat.Stage.Bg10:
 					GM.BgAction(9);
-					StageStat.Stage.SetStageState(8);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg09);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 10:
+				case StageStat.Stage.Bg11:
 					GM.BgAction(10);
-					StageStat.Stage.SetStageState(9);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg10);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
 				default:
@@ -200,39 +200,39 @@ public class ScreenManager : MonoBehaviour {
 			PrevStageState = StageStat.Stage.GetStageState();
 			// Right on floor 0 goes from n to n+1, with 6 wrapping to 0.
 			switch( StagetState){
-				case 0:
+				case StageStat.Stage.Bg01:
 					GM.BgAction(2);
-					StageStat.Stage.SetStageState(1);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg02);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 1:
+				case StageStat.Stage.Bg02:
 					GM.BgAction(3);
-					StageStat.Stage.SetStageState(2);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg03);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 2:
+				case StageStat.Stage.Bg03:
 					GM.BgAction(4);
-					StageStat.Stage.SetStageState(3);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg04);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 3:
+				case StageStat.Stage.Bg04:
 					GM.BgAction(5);
-					StageStat.Stage.SetStageState(4);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg05);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 4:
+				case StageStat.Stage.Bg05:
 					GM.BgAction(6);
-					StageStat.Stage.SetStageState(5);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg06);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 5:
+				case StageStat.Stage.Bg06:
 					GM.BgAction(7);
-					StageStat.Stage.SetStageState(6);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg07);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 6:
+				case StageStat.Stage.Bg07:
 					GM.BgAction(1);
-					StageStat.Stage.SetStageState(0);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg01);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
 				default:
@@ -247,24 +247,24 @@ public class ScreenManager : MonoBehaviour {
 			// Right on floor 1 goes from n to n+1, with 10 wrapping to 7. A FloorNum other than 0
 			// or 1 moves nothing.
 			switch( StagetState){
-				case 7:
+				case StageStat.Stage.Bg08:
 					GM.BgAction(9);
-					StageStat.Stage.SetStageState(8);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg09);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 8:
+				case StageStat.Stage.Bg09:
 					GM.BgAction(10);
-					StageStat.Stage.SetStageState(9);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg10);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 9:
+				case StageStat.Stage.Bg10:
 					GM.BgAction(11);
-					StageStat.Stage.SetStageState(10);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg11);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
-				case 10:
+				case StageStat.Stage.Bg11:
 					GM.BgAction(8);
-					StageStat.Stage.SetStageState(7);
+					StageStat.Stage.SetStageState(StageStat.Stage.Bg08);
 					StagetState = StageStat.Stage.GetStageState();
 				break;
 				default:

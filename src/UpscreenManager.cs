@@ -172,13 +172,13 @@ public class UpscreenManager : MonoBehaviour {
 		//配置エラー防止
 		if(GM.StageNum > 12 | GM.stage_lock )
 		{
-			// Re-enables only the button that fits state 0 or 7. Other states leave both buttons
+			// Re-enables only the button that fits Bg01 or Bg08. Other walls leave both buttons
 			// as they were.
-			if(GM.Screen.StagetState == 0)
+			if(GM.Screen.StagetState == StageStat.Stage.Bg01)
 			{
 				GM.Interface.tool.btn_out.enabled = true;
 			}
-			else if(GM.Screen.StagetState == 7)
+			else if(GM.Screen.StagetState == StageStat.Stage.Bg08)
 			{
 				GM.Interface.tool.btn_in.enabled = true;
 			}
