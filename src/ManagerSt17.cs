@@ -290,10 +290,6 @@ using System.Linq;
         private void ScrubAction()
         {
 
-            // counter is reset to zero on every call and is not used below.
-            float counter = 0; //何秒間その方向を向くか何秒間色が変わるか
-            counter += Time.deltaTime;
-
             //右右右
             if (scrub.Direction_Pos.x > 50.0f)
             {
@@ -334,9 +330,7 @@ using System.Linq;
         //掃除後のアクション処理
         private void ScrubAfter()
         {
-            float counter = 0;
-            counter += Time.deltaTime;
-            float alpha = Mathf.Lerp(st17_dust.color.a, 0, counter / 0.5f);
+            float alpha = Mathf.Lerp(st17_dust.color.a, 0, Time.deltaTime / 0.5f);
             st17_dust.SetColor(alpha);
             // After the line above alpha only falls, so "scrub_end" is reached once it is nearly 0.
             if (st17_dust.color.a < 0.01f)

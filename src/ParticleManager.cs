@@ -28,11 +28,11 @@ public class ParticleManager : MonoBehaviour {
 					// Starting at 2 means the first Moved frame brings the count to 3, which
 					// spawns a particle at once.
 					ParticleCnt = 2; //初回クリックをパーティクルを生成するように変更
-					PartycleStart();
+					ParticleStart();
 				}
 				if(Input.GetTouch(0).phase == TouchPhase.Moved )
 				{
-					PartycleStart();
+					ParticleStart();
 				}
 				if(Input.GetTouch(0).phase == TouchPhase.Ended)
 				{
@@ -44,7 +44,7 @@ public class ParticleManager : MonoBehaviour {
 		
 	}
 	
-	void PartycleStart()
+	void ParticleStart()
 	{
 		// The count runs from 1 to 19, so a particle spawns on every third touch frame. For
 		// example, 3, 6, 9 and up to 18 each spawn one.
@@ -68,7 +68,6 @@ public class ParticleManager : MonoBehaviour {
 				ParticleObj[ParticleOnCnt-1] =(GameObject)Resources.Load("TouchEffect");
 				ParticleObj[ParticleOnCnt-1].GetComponent<Renderer>().sortingOrder = 1;
 				Vector3 WP =Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,-50));
-				Vector3 point = Camera.main.WorldToScreenPoint(new Vector3(WP.x, WP.y, -50));
 				ParticleObj[ParticleOnCnt-1].transform.position = new Vector3(WP.x , WP.y ,-50);
 				ParticleObj[ParticleOnCnt-1] = (GameObject)GameObject.Instantiate(ParticleObj[ParticleOnCnt-1]);
 				ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startColor = new Color(0.1f,0.5f,0.1f);
