@@ -3,7 +3,7 @@ using UnityEngine;
 public class ClearObj : MonoBehaviour
 {
     GameObject JointObj;
-    GameObject ToolBar;
+    GameObject NguiRoot;
     string mode;
     int random = 0;
     int revel = 0;
@@ -20,8 +20,8 @@ public class ClearObj : MonoBehaviour
 
         // "Joint" must be a direct child of "NGUI Root"; Transform.Find also finds it while
         // inactive.
-        ToolBar = GameObject.Find ("NGUI Root"); 
-        JointObj = ToolBar.transform.Find ("Joint").gameObject;
+        NguiRoot = GameObject.Find ("NGUI Root"); 
+        JointObj = NguiRoot.transform.Find ("Joint").gameObject;
     }
     public void OnMouseDown()
     {

@@ -6,9 +6,9 @@ public class Drug : MonoBehaviour {
 	public Vector3 offset;
 	public GameObject Test_01;
 	public GameObject Test_02;
-	private float currnet_x;
-	private float currnet_y;
-	private float currnet_z;
+	private float current_x;
+	private float current_y;
+	private float current_z;
 	
 	void OnMouseDown () {
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
@@ -37,15 +37,15 @@ public class Drug : MonoBehaviour {
 
 		// World position is mapped to local units by scaling ×10 and shifting by (64, 96). For
 		// example, x=6.4 maps to 0.
-		currnet_x = curPosition.x*10-64;
-		currnet_y = curPosition.y*10-96;
-		currnet_z = curPosition.z;
+		current_x = curPosition.x*10-64;
+		current_y = curPosition.y*10-96;
+		current_z = curPosition.z;
 		// Both targets only move while inside ±50 horizontally and ±35 vertically. Outside that
 		// box the last valid position is kept.
-		if(currnet_x < 50 && currnet_x > -50 && currnet_y < 35 && currnet_y > -35){
+		if(current_x < 50 && current_x > -50 && current_y < 35 && current_y > -35){
 
-			Test_01.transform.localPosition = new Vector3(currnet_x,currnet_y,currnet_z);
-			Test_02.transform.localPosition = new Vector3(currnet_x,currnet_y,currnet_z);
+			Test_01.transform.localPosition = new Vector3(current_x,current_y,current_z);
+			Test_02.transform.localPosition = new Vector3(current_x,current_y,current_z);
 		}
   
 	}

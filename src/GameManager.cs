@@ -152,9 +152,9 @@ public class GameManager : MonoBehaviour
                         int num = int.Parse(hit.transform.name.Substring(4));
                         // The sprite name is passed along with the item number, so the pickup's
                         // GameObject must carry a SpriteRenderer.
-                        string nname = hit.transform.GetComponent<SpriteRenderer>().sprite.name;
+                        string spriteName = hit.transform.GetComponent<SpriteRenderer>().sprite.name;
 
-                        Item.ItemGet(num, nname, true);
+                        Item.ItemGet(num, spriteName, true);
                         hit.transform.gameObject.Disable();
                     }
 				}

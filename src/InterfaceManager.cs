@@ -80,28 +80,28 @@ public class InterfaceManager : MonoBehaviour
 		}
 		// Saved toolbar offsets shift both anchors together so the bar keeps its height: the
 		// default −8 puts the top bar at −108 to −218.
-		int ins = PlayerPrefs.GetInt ("tool_top" , -8);
-		tool.top_base.topAnchor.absolute = -100 + ins;
-		tool.top_base.bottomAnchor.absolute = -210 + ins;
+		int top_offset = PlayerPrefs.GetInt ("tool_top" , -8);
+		tool.top_base.topAnchor.absolute = -100 + top_offset;
+		tool.top_base.bottomAnchor.absolute = -210 + top_offset;
 
 		
-		int ins2 = PlayerPrefs.GetInt ("tool_bottom",8);
-		tool.bottom_base.topAnchor.absolute = 384 + ins2;
-		tool.bottom_base.bottomAnchor.absolute = 100 + ins2;
+		int bottom_offset = PlayerPrefs.GetInt ("tool_bottom",8);
+		tool.bottom_base.topAnchor.absolute = 384 + bottom_offset;
+		tool.bottom_base.bottomAnchor.absolute = 100 + bottom_offset;
 		
 		
 		// Tens and ones digits choose the number sprites, e.g. stage 23 gives "stage_n_02" and
 		// "stage_n_03".
-		int StNum01 = GM.StageNum / 10 % 10;
-		int StNum02 = GM.StageNum / 1 % 10;
+		int StNum10 = GM.StageNum / 10 % 10;
+		int StNum01 = GM.StageNum / 1 % 10;
 
 		
 		
 
-		menu.MenuStNum01_sprt.spriteName = "stage_n_0" + StNum02;
-		menu.MenuStNum10_sprt.spriteName = "stage_n_0" + StNum01;
-		joint.JointStNum01_sprt.spriteName = "stage_n_0" + StNum02;
-		joint.JointStNum10_sprt.spriteName = "stage_n_0" + StNum01;
+		menu.MenuStNum01_sprt.spriteName = "stage_n_0" + StNum01;
+		menu.MenuStNum10_sprt.spriteName = "stage_n_0" + StNum10;
+		joint.JointStNum01_sprt.spriteName = "stage_n_0" + StNum01;
+		joint.JointStNum10_sprt.spriteName = "stage_n_0" + StNum10;
 
 	}
 

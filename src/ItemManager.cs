@@ -101,28 +101,28 @@ public class ItemManager : MonoBehaviour {
 		}
 	}
 
-	void ItemResize(UISprite item_sprt)
+	void ItemResize(UISprite sprt)
 	{
-		item_sprt.MakePixelPerfect();
-		float y = item_sprt.localSize.y;
-		float x = item_sprt.localSize.x;
+		sprt.MakePixelPerfect();
+		float y = sprt.localSize.y;
+		float x = sprt.localSize.x;
 
 		//比較
 		if( y > x ){
-			item_sprt.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnHeight;
+			sprt.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnHeight;
 			// With the aspect locked to height, setting height 52 scales the width too. A 40x80
 			// sprite becomes 26x52. Switching back to Free stops later size changes from dragging
 			// the other side.
-			item_sprt.height = 52;
-			item_sprt.keepAspectRatio = UIWidget.AspectRatioSource.Free;
+			sprt.height = 52;
+			sprt.keepAspectRatio = UIWidget.AspectRatioSource.Free;
 		}else{
-			item_sprt.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
-			item_sprt.width = 52;
-			item_sprt.keepAspectRatio = UIWidget.AspectRatioSource.Free;
+			sprt.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
+			sprt.width = 52;
+			sprt.keepAspectRatio = UIWidget.AspectRatioSource.Free;
 		}
 
 		//ボックスコライダのサイズをスプライトに合わせる
-		item_sprt.GetComponent<BoxCollider2D>().size = new Vector3(64,67);
+		sprt.GetComponent<BoxCollider2D>().size = new Vector3(64,67);
 	}
 
 	public void UseItem(int UseItemNum)

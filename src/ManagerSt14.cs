@@ -264,7 +264,7 @@ public class ManagerSt14 : GameManager
     /// <param name="num">テンキーの入力回数</param>
     public void InputChange(int num)
     {
-        SpriteRenderer change = input.sprt[num].GetComponent<SpriteRenderer>();
+        SpriteRenderer sprt = input.sprt[num].GetComponent<SpriteRenderer>();
 
         // The count wraps before coloring, so state 0 is red. A fresh cell shows its sprite's
         // default colour until it is first tapped. The order is red, black, green, pink, orange,
@@ -280,27 +280,27 @@ public class ManagerSt14 : GameManager
             
         if (input.num[num] == 0)
         {
-            change.color = new Color(1.0f, 0    , 0);
+            sprt.color = new Color(1.0f, 0    , 0);
         }
         else if (input.num[num] == 1)
         {
-            change.color = new Color(0  , 0    , 0);     
+            sprt.color = new Color(0  , 0    , 0);     
         }
         else if (input.num[num] == 2)
         {
-            change.color = new Color(0  , 1.0f , 0   );       
+            sprt.color = new Color(0  , 1.0f , 0   );       
         }
         else if (input.num[num] == 3)
         {    
-            change.color = new Color(1.0f, 0.6470588235294118f, 1.0f);
+            sprt.color = new Color(1.0f, 0.6470588235294118f, 1.0f);
         }
         else if (input.num[num] == 4)
         {
-            change.color = new Color(1.0f, 0.6470588235294118f, 0   );     
+            sprt.color = new Color(1.0f, 0.6470588235294118f, 0   );     
         }
         else if (input.num[num] == 5)
         {
-            change.color = new Color(0.5019607843137255f, 0   , 1.0f);
+            sprt.color = new Color(0.5019607843137255f, 0   , 1.0f);
         }
     }
 

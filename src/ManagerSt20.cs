@@ -177,12 +177,12 @@ public class ManagerSt20 : GameManager {
 
 	//　アップ画面入力
 	public void InputChange(int num){
-		SpriteManager set = input.sprt[num].GetComponent<SpriteManager>();
+		SpriteManager spm = input.sprt[num].GetComponent<SpriteManager>();
 		input.num[num] ++;
 		// The sprite name is built from this digit, so max must not go above 10 or the names would
 		// gain an extra digit.
 		if(input.num[num] == input.max){ input.num[num] = 0;}
-		set.Change("tenkey_num_0"+input.num[num]);
+		spm.Change("tenkey_num_0"+input.num[num]);
 	}
 
 	IEnumerator InputCheck(){

@@ -131,8 +131,8 @@ public class ManagerSt21 : GameManager {
 	///////////////
 
 	void InputChange(int num){
-		SpriteRenderer set = input.sprt[num].GetComponent<SpriteRenderer>();
-		set.color = new Color(0f, 1.0f, 0f);
+		SpriteRenderer sprt = input.sprt[num].GetComponent<SpriteRenderer>();
+		sprt.color = new Color(0f, 1.0f, 0f);
 		// Each button can be tapped only once per attempt, so the order string never repeats an
 		// index.
 		input.sprt[num].GetComponent<Collider>().enabled = false;

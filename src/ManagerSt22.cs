@@ -149,10 +149,10 @@ public class ManagerSt22 : GameManager {
 
 	//　アップ画面入力
 	public void InputChange(int num){
-		SpriteManager set = input.sprt[num].GetComponent<SpriteManager>();
+		SpriteManager spm = input.sprt[num].GetComponent<SpriteManager>();
 		input.num[num] ++;
 		if(input.num[num] == input.max){ input.num[num] = 0;}
-		set.Change("tenkey_num_0"+input.num[num]);
+		spm.Change("tenkey_num_0"+input.num[num]);
 	}
 	
 	IEnumerator InputCheck(){

@@ -182,10 +182,10 @@ public class ManagerSt23 : GameManager {
 	
 	
 	public void InputChange(int num){
-		SpriteManager set = input.sprt[num].GetComponent<SpriteManager>();
+		SpriteManager spm = input.sprt[num].GetComponent<SpriteManager>();
 		input.num[num] ++;
 		if(input.num[num] == input.max){ input.num[num] = 0;}
-		set.Change("tenkey_kana_0"+input.num[num]);
+		spm.Change("tenkey_kana_0"+input.num[num]);
 	}
 	
 	IEnumerator InputCheck(){

@@ -75,9 +75,9 @@ public class ManagerSt24 : GameManager {
 
 		// Creating these enumerators runs nothing. A fade only starts where one is passed to
 		// StartCoroutine below.
-		IEnumerator led = FadeOut (bear_01.GetComponent<SpriteRenderer> (), 1.0f);
-		IEnumerator car = FadeOut (bear_02.GetComponent<SpriteRenderer> (), 1.0f);
-		IEnumerator wax = FadeOut (bear_03.GetComponent<SpriteRenderer> (), 1.0f);
+		IEnumerator bear01_fade = FadeOut (bear_01.GetComponent<SpriteRenderer> (), 1.0f);
+		IEnumerator bear02_fade = FadeOut (bear_02.GetComponent<SpriteRenderer> (), 1.0f);
+		IEnumerator bear03_fade = FadeOut (bear_03.GetComponent<SpriteRenderer> (), 1.0f);
 
 		switch (Name) {
 
@@ -106,8 +106,8 @@ public class ManagerSt24 : GameManager {
 				st24_input.SetActive(true);
 				memo.SetActive (true);
 				fade_01 = true;
-				StartCoroutine (led);
-				StartCoroutine (car);
+				StartCoroutine (bear01_fade);
+				StartCoroutine (bear02_fade);
 				StartCoroutine ("GimmicSmoke", child_01);
 			}
 			break;
@@ -130,7 +130,7 @@ public class ManagerSt24 : GameManager {
 		case "Bg02_Rack_03_Slide" :
 			if (!fade_02) {
 				st24_pass.SetActive (true);
-				StartCoroutine (wax);
+				StartCoroutine (bear03_fade);
 				StartCoroutine ("GimmicSmoke", child_02);
 				fade_02 = true;
 				// The hidden collectible shows only while the saved flag is not "get". A missing
@@ -178,11 +178,11 @@ public class ManagerSt24 : GameManager {
 	}
 
 	//森の仕掛けupdate
-	IEnumerator GimmicSmoke(GameObject temp){
+	IEnumerator GimmicSmoke(GameObject child){
 
 		// Player input is blocked and the move and item buttons are hidden for the 2-second fade.
 		// They are restored before the object is hidden.
-		SpriteRenderer sprt = temp.GetComponent <SpriteRenderer> ();
+		SpriteRenderer sprt = child.GetComponent <SpriteRenderer> ();
 		IEnumerator anim    = FadeOut (sprt, 1.0f);
 		StartCoroutine (anim);
 		Interface.ActionBlock (true);
@@ -197,7 +197,7 @@ public class ManagerSt24 : GameManager {
 		Interface.tool.move[1].SetActive(true);
 		Interface.tool.btn_in.SetActive(true);
 		Interface.tk2d_collider.GetComponent<Collider>().enabled = false;
-		temp.SetActive (false);
+		child.SetActive (false);
 		Upscreen.Show ("TextUp", "TextUp");
 		GimmicText ("St24_Escape",0);
 		StopCoroutine ("GimmicSmoke");
@@ -250,14 +250,14 @@ public class ManagerSt24 : GameManager {
 	}
 
 	public void InputChange(int num){
-		SpriteManager prt = input.sprt [num].GetComponent <SpriteManager> ();
+		SpriteManager spm = input.sprt [num].GetComponent <SpriteManager> ();
 		input.num[num]++;
 		// Each tap steps one digit through 0 to 9 and around again. 9 plus 1 reaches max 10 and
 		// resets to 0, so sprite names stay within "tenkey_num_00" to "tenkey_num_09".
 		if (input.num[num] == input.max) {
 			input.num[num] = 0;
 		}
-		prt.Change ("tenkey_num_0" + input.num[num]);
+		spm.Change ("tenkey_num_0" + input.num[num]);
 	}
 
 	IEnumerator InputCheck(){

@@ -4,7 +4,7 @@ public class Review : MonoBehaviour
 {
     public string subject;
     public string email = "None";
-    string StorURL;
+    string StoreURL;
     string AsobiURL;
     int ReviewDispNum;
     
@@ -12,7 +12,7 @@ public class Review : MonoBehaviour
     {
         ReviewDispNum = PlayerPrefs.GetInt ("reviewdisp", 0);
         // The store address can be replaced through the "reviewurl" PlayerPrefs key.
-        StorURL = PlayerPrefs.GetString ("reviewurl", "http://store.example/review");
+        StoreURL = PlayerPrefs.GetString ("reviewurl", "http://store.example/review");
         email = "support@mail.example";
         subject = "ねないこ：不具合報告";
         // EscapeURL writes spaces as '+', which a mailto subject does not decode, so they become
@@ -51,11 +51,11 @@ public class Review : MonoBehaviour
             //初回起動
             if( PlayerPrefs.GetInt("ReviewFin") != 1 ){
                 PlayerPrefs.SetInt("ReviewFin" , 1);
-                Application.OpenURL(StorURL); //直接ストアへ
+                Application.OpenURL(StoreURL); //直接ストアへ
             }
             //２回目移行の起動
             else if( PlayerPrefs.GetInt("ReviewFin") == 1 ){
-                Application.OpenURL(StorURL);
+                Application.OpenURL(StoreURL);
             }
             break;
         case "Report":

@@ -89,10 +89,10 @@ public class SoundManager : Singleton<SoundManager>{
 				}
 		}else{
 		
-			foreach(var n in se_list){
-				foreach(var i in  se_source){
-					if(i.clip == n.Clip){
-						i.volume = n.volume;
+			foreach(var se in se_list){
+				foreach(var source in  se_source){
+					if(source.clip == se.Clip){
+						source.volume = se.volume;
 					}	
 				}
 			}

@@ -4,7 +4,7 @@ public class SpriteManager : MonoBehaviour {
 
 	//スプライト指定次第で切り替え可能に。
 	public Sprite[] sprite;
-	string[] name;
+	string[] names;
 
 	/// <summary>
 	/// Names are cached once here. Changing the sprite array later isn't seen by Change, and the
@@ -12,10 +12,10 @@ public class SpriteManager : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		name = new string[sprite.Length];
+		names = new string[sprite.Length];
 		for( int i = 0; i < sprite.Length; i++ )
 		{
-			name[i] = sprite[i].name;
+			names[i] = sprite[i].name;
 		}
 	}
 
@@ -23,7 +23,7 @@ public class SpriteManager : MonoBehaviour {
 	{
 		for( int i = 0; i < sprite.Length; i++ )
 		{
-			if( name[i] == spritename )
+			if( names[i] == spritename )
 			{
 				GetComponent<SpriteRenderer>().sprite = sprite[i];
 				return;

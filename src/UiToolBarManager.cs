@@ -20,19 +20,19 @@ public class UiToolBarManager : MonoBehaviour {
 		BottomToolBarAnchor = GameObject.Find("BottomToolbarAnchor").GetComponent<UIAnchor>();
 		BottomCursorBarAnchor = GameObject.Find("BottomCursorbarAnchor").GetComponent<UIAnchor>();
 		
-		Vector3 scblWorldPoint2 = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,0.0f,0));
-		FooterBannerBase.transform.position = new Vector3(scblWorldPoint2.x,scblWorldPoint2.y,FooterBannerBase.transform.position.z);
+		Vector3 bottomCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,0.0f,0));
+		FooterBannerBase.transform.position = new Vector3(bottomCenter.x,bottomCenter.y,FooterBannerBase.transform.position.z);
 
-		Vector3 scblWorldPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
+		Vector3 bannerTop = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
 
 		// The toolbar is lifted above the footer banner by the banner's height plus a saved extra
 		// offset. For example, a height of 50 with toolpos 10 gives 60.
 		BottomToolBarAnchor.pixelOffset.y = FooterBannerBase.GetComponent<Renderer>().bounds.max.y - FooterBannerBase.GetComponent<Renderer>().bounds.min.y + pos;
 		BottomCursorBarAnchor.pixelOffset.y = FooterBannerBase.GetComponent<Renderer>().bounds.max.y - FooterBannerBase.GetComponent<Renderer>().bounds.min.y + posCursor;
 
-		Vector3 scblWorldPoint4 = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,Screen.height,0));
+		Vector3 topCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,Screen.height,0));
 		// The top toolbar is pinned to the top-centre of the screen and keeps its own z.
-		TopToolBar.transform.position = new Vector3(scblWorldPoint4.x,scblWorldPoint4.y,TopToolBar.transform.position.z);
+		TopToolBar.transform.position = new Vector3(topCenter.x,topCenter.y,TopToolBar.transform.position.z);
 
 		Debug.Log(FooterBannerBase.transform.localPosition);
 	}
