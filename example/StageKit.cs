@@ -14,7 +14,7 @@ public class StageKit
 	public readonly int StageNum;             // -1 outside the stages
 	public readonly GameManager Game;
 	public readonly GameObject Stage, Gimmic, UIRoot, Blocker, TextUp;
-	public readonly GameObject[] Walls = new GameObject[11];   // Bg01..Bg11
+	public readonly GameObject[] Walls = new GameObject[StageStat.Stage.MaxNum];   // Bg01..Bg11
 	public readonly BtnManager Btn;
 	public readonly ScreenManager Screen;
 	public readonly UpscreenManager Upscreen;
@@ -57,7 +57,7 @@ public class StageKit
 		Game.Item = Item; Game.Chara = Chara; Game.Serifu = Serifu; Game.Hint = Hint; Game.Clear = Clear;
 
 		Stage = Make("Stage");
-		for (int i = 0; i < 11; i++)
+		for (int i = 0; i < StageStat.Stage.MaxNum; i++)
 		{
 			Walls[i] = Make("Bg" + (i + 1).ToString("00"), Stage, Vector3.zero, i == 0);
 			cells[Walls[i]] = new int[1];
