@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // Components placed in scenes of their own; each test builds the objects the script finds.
 public class ComponentTests
 {
-	const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-	static void Set(object o, string f, object v) { o.GetType().GetField(f, All).SetValue(o, v); }
-	static object Get(object o, string f) { return o.GetType().GetField(f, All).GetValue(o); }
-
 	static List<string> Begin(string scene = null)
 	{
 		Engine.Reset();
@@ -51,16 +46,16 @@ public class ComponentTests
 	static T Sound<T>(string name, float volume) where T : new()
 	{
 		T s = new T();
-		Set(s, "clip", new AudioClip(name));
-		Set(s, "volume", volume);
+		Wire.Set(s, "clip", new AudioClip(name));
+		Wire.Set(s, "volume", volume);
 		return s;
 	}
 
 	static SoundManager MakeSoundManager()
 	{
 		SoundManager sm = Add<SoundManager>("SoundManager");
-		Set(sm, "bgm_list", new[] { Sound<BGM>("bgm1", 0.5f), Sound<BGM>("bgm2", 1f) });
-		Set(sm, "se_list", new[] { Sound<SE>("se1", 0.3f), Sound<SE>("se2", 1f), Sound<SE>("ドアが開く音", 1f) });
+		Wire.Set(sm, "bgm_list", new[] { Sound<BGM>("bgm1", 0.5f), Sound<BGM>("bgm2", 1f) });
+		Wire.Set(sm, "se_list", new[] { Sound<SE>("se1", 0.3f), Sound<SE>("se2", 1f), Sound<SE>("ドアが開く音", 1f) });
 		return sm;
 	}
 
@@ -77,8 +72,8 @@ public class ComponentTests
 		Assert.False(dup);
 		Assert.Same(sm, SoundManager.Instance);
 
-		AudioSource bgm = (AudioSource)Get(sm, "bgm_source");
-		AudioSource[] se = (AudioSource[])Get(sm, "se_source");
+		AudioSource bgm = (AudioSource)Wire.Get(sm, "bgm_source");
+		AudioSource[] se = (AudioSource[])Wire.Get(sm, "se_source");
 		sm.PlayBGM("bgm1");
 		sm.PlayBGM("bgm1", false);
 		Assert.True(bgm.loop && bgm.isPlaying && bgm.clip.name == "bgm1");
@@ -241,9 +236,7 @@ public class ComponentTests
 			Go("BtnManager");
 			Add<BoxCollider>("ClearObj").enabled = false;
 			CharacterManager cm = Add<CharacterManager>("CharacterManager");
-			object chara = Get(cm, "chara");
-			Set(chara, "namelabel", Add<UILabel>("Name"));
-			Set(cm, "chara", chara);
+			Wire.Set(cm, "chara.namelabel", Add<UILabel>("Name"));
 			Go("TenkeySS", 0, 0, 0, Go("Bg2_Wall", 0, 0, 0, Go("Bg2", 0, 0, 0, Go("Stage").transform).transform).transform);
 			door = Add<Door>("Door");
 			door.gameObject.AddComponent<tk2dSprite>();
@@ -457,7 +450,7 @@ public class ComponentTests
 		tk2dSprite sprite = Add<tk2dSprite>("Sprite");
 		sprite.scale = new Vector3(3, 3, 1);
 		Tk2dAnimationHelper h = sprite.gameObject.AddComponent<Tk2dAnimationHelper>();
-		Set(h, "sprite", sprite);
+		Wire.Set(h, "sprite", sprite);
 		Engine.Frame();
 		Assert.Equal(new Vector3(3, 3, 1), h.scale);
 		h.scale = new Vector3(2, 2, 1);
